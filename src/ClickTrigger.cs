@@ -1,0 +1,76 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Base tap handler; subclasses override ClickMethod or ClickMoveMethed depending on ClickIsMove.
+/// </summary>
+public class ClickTrigger:MonoBehaviour {
+	public PLayerReactionCollection playreactioncollection;
+	public bool ClickIsMove;
+	public Animator PlayerAnimator;
+
+	bool Is_Start_AfterToilet;
+	public float Delay_Time;
+
+	public void Start() {
+		//注册事件
+		UnityEngine.Events.UnityAction<BaseEventData> callback = new UnityEngine.Events.UnityAction<BaseEventData>(Click);
+		EventTrigger.Entry entry = new EventTrigger.Entry();
+		entry.eventID = EventTriggerType.PointerClick;
+		entry.callback.AddListener(callback);
+
+		UnityEngine.Events.UnityAction<BaseEventData> callback1 = new UnityEngine.Events.UnityAction<BaseEventData>(TouchMove);
+		EventTrigger.Entry entry1 = new EventTrigger.Entry();
+		entry1.eventID = EventTriggerType.Drag;
+		entry1.callback.AddListener(callback1);
+		// Adds a new EventTrigger on each Start, so the object needs a collider or graphic that
+		// receives pointer events.
+		EventTrigger detect = gameObject.AddComponent<EventTrigger>();
+		detect.triggers.Add(entry);
+		detect.triggers.Add(entry1);
+
+		// Taps are ignored until Delay_Time seconds have passed since Start.
+		Is_Start_AfterToilet = false;
+		StartCoroutine(WaitToClick());
+	}
+
+	IEnumerator WaitToClick() {
+		yield return new WaitForSeconds(Delay_Time);
+		Is_Start_AfterToilet = true;
+	}
+
+	bool ismove = false;
+	private void Click(BaseEventData _data) {
+
+		if(PlayerPrefsKey.IsMouseOverUI) {
+			return;
+		}
+
+		if(!Is_Start_AfterToilet) {
+			return;
+		}
+		// A Drag event sets ismove, so the click that ends a drag is swallowed; the flag is
+		// cleared on every click so the next tap works.
+		if(ismove == false) {
+			if(ClickIsMove) {
+				ClickMoveMethed();
+			} else {
+				ClickMethod();
+			}
+		}
+		ismove = false;
+	}
+
+	public virtual void ClickMethod() {
+		playreactioncollection.React();
+	}
+
+	public virtual void ClickMoveMethed() {
+
+	}
+
+	private void TouchMove(BaseEventData _data) {
+		ismove = true;
+	}
+}

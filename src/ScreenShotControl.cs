@@ -1,0 +1,265 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+public class ScreenShotControl : MonoBehaviour
+{
+	/// <summary>
+	/// Renders the main camera to a texture, shows the preview panel, and freezes time until Save,
+	/// Close or Share resets timeScale.
+	/// </summary>
+	public void CaptureRenderTexture()
+	{
+		this.CurrentCamera = Camera.main;
+		this.repeat = UnityEngine.Object.FindObjectOfType<RepeatStateMachine>();
+		if (this.repeat != null)
+		{
+			this.repeat.currentState = RepeatStateMachine.AnimalsStates.Stop;
+		}
+		this.AudioShot.Play();
+		if (this.UpGradePanel)
+		{
+			this.UpGradePanel.SetActive(false);
+		}
+		this.IsTakeShot = true;
+		Time.timeScale = 0f;
+		string text = this.checkSaveDirectory();
+		string path = text + this.getFileName(0);
+		// Size is the camera pixels times renderSizeMultiplier, truncated. For example, 1080 x
+		// 1920 at 0.5 gives 540 x 960.
+		int num = (int)((float)this.CurrentCamera.pixelWidth * this.renderSizeMultiplier);
+		int num2 = (int)((float)this.CurrentCamera.pixelHeight * this.renderSizeMultiplier);
+		RenderTexture renderTexture = new RenderTexture(num, num2, 24);
+		this.CurrentCamera.targetTexture = renderTexture;
+		Texture2D texture2D;
+		try
+		{
+			texture2D = new Texture2D(num, num2, TextureFormat.RGB24, false);
+		}
+		catch
+		{
+			// If the texture cannot be allocated, capture falls back to 240 x 400; ReadPixels then
+			// reads only that corner of the larger render texture.
+			num = 240;
+			num2 = 400;
+			texture2D = new Texture2D(240, 400, TextureFormat.RGB24, false);
+		}
+		this.CurrentCamera.Render();
+		RenderTexture.active = renderTexture;
+		texture2D.ReadPixels(new Rect(0f, 0f, (float)num, (float)num2), 0, 0);
+		// The camera target and the active texture are reset before destroying the render texture,
+		// so nothing keeps referencing it.
+		this.CurrentCamera.targetTexture = null;
+		RenderTexture.active = null;
+		UnityEngine.Object.DestroyImmediate(renderTexture);
+		this.tempPath = path;
+		Texture2D texture2D2 = new Texture2D(num, num2);
+		// The PNG bytes are kept for SaveScreenShot, whatever fileType says. tempTexture is kept
+		// for ShareTexture.
+		this.tempBytes = texture2D.EncodeToPNG();
+		texture2D2.LoadImage(this.tempBytes);
+		this.TextureShot.mainTexture = texture2D2;
+		this.ScreenShotPanel.SetActive(true);
+		this.tempTexture = texture2D;
+		this.IsTakeShot = false;
+	}
+
+	public void SaveScreenShot()
+	{
+		if (this.repeat != null)
+		{
+			this.repeat.currentState = RepeatStateMachine.AnimalsStates.Idle;
+		}
+		Time.timeScale = 1f;
+		if (this.PlayerSet == null)
+		{
+			this.PlayerSet = UnityEngine.Object.FindObjectOfType<PlayerAniController>();
+		}
+		// The file is written only here. CloseScreenShot discards the bytes, so nothing is saved
+		// on close.
+		File.WriteAllBytes(this.tempPath, this.tempBytes);
+		this.ScreenShotPanel.SetActive(false);
+		if (this.UpGradePanel)
+		{
+			this.UpGradePanel.SetActive(true);
+		}
+	}
+
+	public void ShareTexture()
+	{
+		Time.timeScale = 1f;
+		UM_ShareUtility.ShareMedia("Share to Friends", "I find a cool Talking Game, the link is market://details?id=" + Application.bundleIdentifier + " . Wish play with you.Come join me! ", this.tempTexture);
+	}
+
+	public void CloseScreenShot()
+	{
+		if (this.repeat != null)
+		{
+			this.repeat.currentState = RepeatStateMachine.AnimalsStates.Idle;
+		}
+		Time.timeScale = 1f;
+		if (this.PlayerSet == null)
+		{
+			this.PlayerSet = UnityEngine.Object.FindObjectOfType<PlayerAniController>();
+		}
+		this.tempBytes = null;
+		this.ScreenShotPanel.SetActive(false);
+		if (this.UpGradePanel)
+		{
+			this.UpGradePanel.SetActive(true);
+		}
+	}
+
+	private string checkSaveDirectory()
+	{
+		// Uses ScreenShotPath.persistentDataPath, not getSaveDirectory.
+		string text = ScreenShotPath.persistentDataPath;
+		if (!Directory.Exists(text))
+		{
+			Directory.CreateDirectory(text);
+		}
+		return text;
+	}
+
+	public string getSaveDirectory()
+	{
+		string text = (!(this.customDirectory != string.Empty)) ? "Screenshots" : this.customDirectory;
+		if (this.applicationPath)
+		{
+			return Application.persistentDataPath + "/" + text + "/";
+		}
+		return Directory.GetCurrentDirectory() + "/" + text + "/";
+	}
+
+	public string getFileName(int camID)
+	{
+		string text = string.Empty;
+		if (this.customName != string.Empty)
+		{
+			text += this.customName;
+		}
+		else
+		{
+			// With no custom name, the name uses the second-to-last segment of
+			// Application.dataPath.
+			string dataPath = Application.dataPath;
+			string[] array = dataPath.Split(new char[]
+			{
+				"/"[0]
+			});
+			text += array[array.Length - 2];
+		}
+		if (this.includeCamName)
+		{
+			text += "_";
+			if (this.CurrentCamera == null)
+			{
+				text += "CameraName";
+			}
+			else
+			{
+				text += this.CurrentCamera.name;
+			}
+		}
+		if (this.includeDate)
+		{
+			text += "_";
+			text += DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss");
+		}
+		if (this.includeResolution)
+		{
+			text += "_";
+			text += this.getResolution();
+		}
+		if (this.fileType == ScreenShotControl.FileType.JPG)
+		{
+			text += ".jpg";
+		}
+		else if (this.fileType == ScreenShotControl.FileType.PNG)
+		{
+			text += ".png";
+		}
+		return text;
+	}
+
+	public string getResolution()
+	{
+		if (this.CurrentCamera == null)
+		{
+			return "-x-";
+		}
+		if (this.captureMethod == ScreenShotControl.CaptureMethod.RenderTexture)
+		{
+			return string.Concat(new object[]
+			{
+				(int)((float)this.CurrentCamera.pixelWidth * this.renderSizeMultiplier),
+				"x",
+				(int)((float)this.CurrentCamera.pixelHeight * this.renderSizeMultiplier)
+			});
+		}
+		// Non-render-texture methods report integer-multiplied sizes; the render-texture branch
+		// truncates float products.
+		return string.Concat(new object[]
+		{
+			this.CurrentCamera.pixelWidth * this.captureSizeMultiplier,
+			"x",
+			this.CurrentCamera.pixelHeight * this.captureSizeMultiplier
+		});
+	}
+
+	public ScreenShotControl.FileType fileType;
+
+	public ScreenShotControl.CaptureMethod captureMethod;
+
+	public Camera CurrentCamera;
+
+	private byte[] tempBytes;
+
+	private string tempPath;
+
+	private Texture2D tempTexture;
+
+	public GameObject ScreenShotPanel;
+
+	public GameObject UpGradePanel;
+
+	public UITexture TextureShot;
+
+	private PlayerAniController PlayerSet;
+
+	private RepeatStateMachine repeat;
+
+	[HideInInspector]
+	public bool IsTakeShot;
+
+	public AudioSource AudioShot;
+
+	public float renderSizeMultiplier = 1f;
+
+	public int captureSizeMultiplier = 1;
+
+	public string customName = string.Empty;
+
+	public string customDirectory = string.Empty;
+
+	public bool applicationPath = true;
+
+	public bool includeCamName = true;
+
+	public bool includeDate = true;
+
+	public bool includeResolution = true;
+
+	public enum FileType
+	{
+		PNG,
+		JPG
+	}
+
+	public enum CaptureMethod
+	{
+		CaptureScreenshot,
+		RenderTexture,
+		Cutout
+	}
+}

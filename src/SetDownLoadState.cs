@@ -1,0 +1,36 @@
+using SA.Common.Models;
+using UnityEngine;
+
+/// <summary>
+/// Shows whether the app in PackageName is installed by swapping the download sprite for the open
+/// sprite.
+/// </summary>
+public class SetDownLoadState : MonoBehaviour {
+    public string PackageName;
+    public GameObject DownLoadSprite;
+    public GameObject OpenSprite;
+    public UIGames GamesSet;
+
+    public void SetInstallState()
+    {
+        // Subscribe before starting the check so the result is caught whenever it arrives.
+        AndroidNativeUtility.OnPackageCheckResult += OnPackageCheckResult;
+        SA.Common.Pattern.Singleton<AndroidNativeUtility>.Instance.CheckIsPackageInstalled(PackageName);
+    }
+
+    void OnPackageCheckResult(AN_PackageCheckResult res)
+    {
+        if (res.IsSucceeded)
+        {            
+            DownLoadSprite.SetActive(false);
+            // OpenSprite is optional here, while DownLoadSprite must be assigned.
+            if (OpenSprite)
+            {
+                OpenSprite.SetActive(true);
+            }
+        }
+        // Unsubscribe after the first result, whether or not it succeeded.
+        AndroidNativeUtility.OnPackageCheckResult -= OnPackageCheckResult;
+        GamesSet.SetDownloadState();
+    }
+}
