@@ -11,10 +11,10 @@ public class UIUpgrade : MonoBehaviour
     PlayerStateManager playerstatemanager;
     public GameObject _game_obj;
 
-    public ReactionCollection[] _replaceFurniturereaction_bedroom;
-    public ReactionCollection[] _replaceFurniturereaction_livingroom;
-    public ReactionCollection[] _replaceFurniturereaction_kitchenroom;
-    public ReactionCollection[] _replaceFurniturereaction_dressroom;
+    public PLayerReactionCollection[] _replaceFurniturereaction_bedroom;
+    public PLayerReactionCollection[] _replaceFurniturereaction_livingroom;
+    public PLayerReactionCollection[] _replaceFurniturereaction_kitchenroom;
+    public PLayerReactionCollection[] _replaceFurniturereaction_dressroom;
 
     public GameObject[] unlocked;
 
@@ -176,13 +176,13 @@ public class UIUpgrade : MonoBehaviour
     /// Type, scene and name come from the first furniture matching _level, while num counts every
     /// match. E.g. three level-5 items in one room give one entry with num 3.
     /// </summary>
-    void GetFurinTureList(ReactionCollection[] _reaction_list,int _level)
+    void GetFurinTureList(PLayerReactionCollection[] _reaction_list,int _level)
     {
         string type_name = string.Empty;
         string scene_name = string.Empty;
         string fur_name = string.Empty;
         int num = 0;
-        foreach (ReactionCollection _item in _reaction_list)
+        foreach (PLayerReactionCollection _item in _reaction_list)
         {
             if (_item == null)
                 continue;

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The pet's dressing part, held by UIDressUp.
+/// </summary>
+public class PlayerDressUp : MonoBehaviour
+{
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// The bird's and parrot's sleeping look: shows the asleep or awake objects from
+/// PlayerPrefsKey.PlayerIsSleep.
+/// </summary>
+public class PlayerSleepControl : MonoBehaviour
+{
+    public GameObject awake_obj;
+    public GameObject sleep_obj;
+
+    public void SetRenderState()
+    {
+        if (awake_obj)
+        {
+            awake_obj.SetActive(!PlayerPrefsKey.PlayerIsSleep);
+        }
+        if (sleep_obj)
+        {
+            sleep_obj.SetActive(PlayerPrefsKey.PlayerIsSleep);
+        }
+    }
+}
