@@ -15,6 +15,10 @@ public static class PlayerPrefsKey
     /// Each stat of a new pet starts here.
     /// </summary>
     const float StartStateValue = 50f;
+    /// <summary>
+    /// The coins a new game starts with.
+    /// </summary>
+    const int StartCoins = 100;
 
     #region Session flags
     public static bool IsFirstLoad = true;
@@ -48,7 +52,7 @@ public static class PlayerPrefsKey
     #region Coins, level, pet
     public static int GetGameCoins()
     {
-        return PlayerPrefs.GetInt("GameCoins", 0);
+        return PlayerPrefs.GetInt("GameCoins", StartCoins);
     }
 
     public static void AddGameCoins(int _num)
