@@ -16,7 +16,7 @@ public static class GamesHub
     {
         UIGames games = Add<UIGames>("UIGames");
         Transform root = games.transform;
-        games.ScrowllView = Go("ScrowllView", root, false);
+        games.ScrowllView = Go("ScrowllView", root);
         games.ScrowllViewFull = Go("ScrowllViewFull", root, false);
         games.TopBanner = Go("TopBanner", root, false);
         games.TopLinkGames = new GameObject[3];

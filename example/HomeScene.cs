@@ -128,7 +128,7 @@ public static class HomeScene
         hud.FoodShop = FoodShop();
         hud.panellevel = PanelLevel();
         hud.UpGrade = Upgrade(Furniture(outdoor, living, kitchen, bedroom1.transform, bedroom2.transform, dress));
-        UIPanelLoadName name = Add<UIPanelLoadName>("UIPanelLoadName");
+        UIPanelLoadName name = hud.LoadName = Add<UIPanelLoadName>("UIPanelLoadName");
         name._game_obj = Go("Panel", name.transform, false);
         name.input_text = Label("InputName", name._game_obj.transform);
 

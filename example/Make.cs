@@ -51,7 +51,9 @@ public static class Make
         {
             Add<UISprite>(bar, button).gameObject.AddComponent<TweenFill>().enabled = false;
         }
-        Label("CurrentValue", button).gameObject.AddComponent<TweenAlpha>().enabled = false;
+        TweenAlpha fade = Label("CurrentValue", button).gameObject.AddComponent<TweenAlpha>();
+        fade.to = 0f;
+        fade.enabled = false;
         button.FindChild("CurrentValue").gameObject.SetActive(false);
         return button;
     }

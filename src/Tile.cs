@@ -8,7 +8,7 @@ public class Tile : MonoBehaviour {
 	public void setValue(int _value) {
 		value = _value;
 		// Log base 2 of the value, e.g. 8 gives 3; expects a positive power of two.
-		power = (int)(Mathf.Log10(_value)/Mathf.Log10(2));
+		power = (int)Mathf.Round(Mathf.Log10(_value)/Mathf.Log10(2));
 		gameObject.GetComponent<Renderer>().material = (Material)Resources.Load ("Materials/" + _value.ToString(), typeof(Material));
 	}
 }

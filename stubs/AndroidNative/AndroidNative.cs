@@ -14,17 +14,32 @@ public class AndroidNativeUtility : SA.Common.Pattern.Singleton<AndroidNativeUti
 {
     static AndroidNativeUtility()
     {
-        Host.Resetting += () => { OnPackageCheckResult = null; InstalledPackages.Clear(); LastStartedPackage = null; };
+        Host.Resetting += () => { OnPackageCheckResult = null; InstalledPackages.Clear(); LastStartedPackage = null; answers.Clear(); answering = false; };
     }
 
     public static event Action<AN_PackageCheckResult> OnPackageCheckResult;
 
-    /// <summary>Answers at once from the installed-package list.</summary>
+    static readonly Queue<AN_PackageCheckResult> answers = new Queue<AN_PackageCheckResult>();
+    static bool answering;
+
+    /// <summary>Answers at once from the installed-package list; the device replies one at a time, so a check
+    /// asked while a reply is being handled is answered after that reply, not inside it.</summary>
     public void CheckIsPackageInstalled(string packageName)
     {
-        AN_PackageCheckResult result = new AN_PackageCheckResult(packageName, InstalledPackages.Contains(packageName));
-        if (OnPackageCheckResult != null)
-            OnPackageCheckResult(result);
+        answers.Enqueue(new AN_PackageCheckResult(packageName, InstalledPackages.Contains(packageName)));
+        if (answering)
+            return;
+        answering = true;
+        try
+        {
+            while (answers.Count > 0)
+            {
+                AN_PackageCheckResult result = answers.Dequeue();
+                if (OnPackageCheckResult != null)
+                    OnPackageCheckResult(result);
+            }
+        }
+        finally { answering = false; }
     }
 
     public void StartApplication(string packageName) { LastStartedPackage = packageName; }

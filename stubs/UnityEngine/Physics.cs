@@ -99,7 +99,8 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        Vector3 velocity;
+        // Host side (stand-in only): the velocity the forces gave.
+        public Vector3 velocity { get; private set; }
         const float Mass = 1f;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)

@@ -1,0 +1,42 @@
+using Analytics;
+using MoreMountains.CorgiEngine;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class StartScreenTests
+{
+    [Fact]
+    public void Job22_StartScreenStartsTheSessionCapsTheFrameRateAndLoadsTheFirstLevel()
+    {
+        TestHost.Fresh();
+        Application.targetFrameRate = -1;
+        Host.ProductName = "My Puppy Pet";
+        bool loaded = false;
+        Host.Scenes["GameScene"] = () => loaded = true;
+
+        TestHost.Go("StartScreen").AddComponent<StartScreen>().FirstLevel = "GameScene";
+        Host.Step();
+
+        Flurry flurry = MonoSingleton<Flurry>.Instance;
+        Assert.True(flurry.SessionStarted);
+        Assert.Equal("YOUR_FLURRY_KEY_PUPPY", flurry.AndroidKey);
+        Assert.Equal(30, Application.targetFrameRate);
+        Assert.True(loaded);
+        Assert.Equal("GameScene", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void StartScreen_FirstListedNameWinsAndAnUnknownNameKeepsTheInspectorKey()
+    {
+        TestHost.Fresh();
+        Host.ProductName = "Dog and Puppy";
+        TestHost.Go("StartScreen").AddComponent<StartScreen>();
+        Assert.Equal("YOUR_FLURRY_KEY_PUPPY", MonoSingleton<Flurry>.Instance.AndroidKey);
+
+        TestHost.Fresh();
+        Host.ProductName = "puppy";
+        TestHost.Go("StartScreen").AddComponent<StartScreen>();
+        Assert.Equal(string.Empty, MonoSingleton<Flurry>.Instance.AndroidKey);
+    }
+}
