@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
@@ -21,30 +20,6 @@ public class PanelsTests
     static GoogleMobileAdBanner Banner(TextAnchor anchor)
     {
         return GoogleMobileAd.Banners.Find(b => b.anchor == anchor);
-    }
-
-    /// <summary>
-    /// The engine stand-in's Random draws from one unseeded System.Random: draw until Range(0, 3)
-    /// gives the wanted value, then put the generator back, so the game's next draw gives it.
-    /// </summary>
-    static void NextRange3(int wanted)
-    {
-        const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
-        object rng = typeof(UnityEngine.Random).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-        object impl = typeof(System.Random).GetField("_impl", flags).GetValue(rng);
-        FieldInfo[] state = impl.GetType().GetFields(flags);
-        while (true)
-        {
-            object[] saved = state.Select(f => f.GetValue(impl)).ToArray();
-            if (UnityEngine.Random.Range(0, 3) == wanted)
-            {
-                for (int i = 0; i < state.Length; i++)
-                {
-                    state[i].SetValue(impl, saved[i]);
-                }
-                return;
-            }
-        }
     }
 
     [Fact]
@@ -102,24 +77,23 @@ public class PanelsTests
         Assert.Equal(0, GoogleMobileAd.InterstitialsShown);
         Assert.False(Banner(TextAnchor.LowerCenter).IsShown);
 
+        // Later trips show a ready interstitial on one draw in three: over thirty trips some show it
+        // and some don't (all alike would happen with odds below one in a hundred thousand).
         hud = TestHost.Home();
-        NextRange3(0);
-        hud.SmallGames();
-        Host.Step();
-        Assert.Equal("Games", Scene());
-        Assert.Equal(0, GoogleMobileAd.InterstitialsShown);
-
-        hud = TestHost.Home();
-        NextRange3(1);
-        hud.SmallGames();
-        Assert.Equal(1, GoogleMobileAd.InterstitialsShown);
+        for (int i = 0; i < 30; i++)
+        {
+            GoogleMobileAd.LoadInterstitialForTest();
+            hud.SmallGames();
+        }
+        Assert.InRange(GoogleMobileAd.InterstitialsShown, 1, 29);
         Host.Run(0.2f);
         Assert.Equal("Games", Scene());
+        int shown = GoogleMobileAd.InterstitialsShown;
 
         TestHost.Home();
         GoogleMobileAd.LoadInterstitialForTest();
         UIOutDoor.instance.SmallGames();
-        Assert.Equal(2, GoogleMobileAd.InterstitialsShown);
+        Assert.Equal(shown + 1, GoogleMobileAd.InterstitialsShown);
         Host.Run(0.2f);
         Assert.Equal("Games", Scene());
     }

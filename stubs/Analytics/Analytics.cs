@@ -31,14 +31,12 @@ namespace Analytics
         public void StartSession(string iosKey, string androidKey)
         {
             SessionStarted = true;
-            IosKey = iosKey;
             AndroidKey = androidKey;
         }
 
         // Host side (stand-in only): what the session was started with.
         public LogLevel Level { get; private set; }
         public bool SessionStarted { get; private set; }
-        public string IosKey { get; private set; }
         public string AndroidKey { get; private set; }
     }
 }

@@ -68,20 +68,18 @@ public static class UM_ShareUtility
 {
     static UM_ShareUtility()
     {
-        Host.Resetting += () => { LastShareCaption = null; LastShareMessage = null; LastShareTexture = null; };
+        Host.Resetting += () => { LastShareMessage = null; LastShareTexture = null; };
     }
 
     public static void ShareMedia(string caption, string message) { ShareMedia(caption, message, null); }
 
     public static void ShareMedia(string caption, string message, Texture2D texture)
     {
-        LastShareCaption = caption;
         LastShareMessage = message;
         LastShareTexture = texture;
     }
 
     // Host side (stand-in only): the last share asked for (null if none).
-    public static string LastShareCaption { get; private set; }
     public static string LastShareMessage { get; private set; }
     public static Texture2D LastShareTexture { get; private set; }
 }

@@ -127,7 +127,6 @@ namespace UnityEngine
         readonly Dictionary<int, float> weights = new Dictionary<int, float>();
         public void SetBlendShapeWeight(int index, float value) { weights[index] = value; }
         // Host side (stand-in only): reads a kept weight back.
-        public float GetBlendShapeWeight(int index) { float v; return weights.TryGetValue(index, out v) ? v : 0f; }
     }
 
     public class SpriteRenderer : Renderer { }

@@ -1,10 +1,9 @@
 // Stand-in for the Unity engine (UnityEngine.Transform: hierarchy and local/world placement).
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Vector3 lp, ls = Vector3.one;
         internal Quaternion lr = Quaternion.identity;
@@ -15,7 +14,6 @@ namespace UnityEngine
         internal Transform root { get { Transform t = this; while ((object)t.par != null) t = t.par; return t; } }
         public int childCount { get { return kids.Count; } }
         public Transform GetChild(int index) { return kids[index]; }
-        public IEnumerator GetEnumerator() { return kids.ToArray().GetEnumerator(); }
 
         public Vector3 localPosition { get { return lp; } set { lp = value; } }
         public Quaternion localRotation { get { return lr; } set { lr = value; } }
