@@ -71,6 +71,11 @@ public static class HomeScene
         hud.button_indoor = StatButton("ButtonInDoor", panel);
         hud.button_kitchenroom = StatButton("ButtonKitchen", panel);
         hud.button_bedroom = StatButton("ButtonBedRoom", panel);
+        foreach (Transform button in new[] { hud.button_outdoor, hud.button_indoor, hud.button_kitchenroom, hud.button_bedroom })
+        {
+            GameObject value = button.FindChild("CurrentValue").gameObject;
+            value.GetComponent<TweenAlpha>().onFinished = () => hud.OnFinshTextValueChange(value);
+        }
         hud._buttonshop = Add<UISprite>("ButtonShop", panel).gameObject;
         hud.button_shop = hud._buttonshop.transform;
         Add<UISprite>("Sprite", hud.button_shop);

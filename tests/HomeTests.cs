@@ -226,6 +226,7 @@ public class HomeTests
         Assert.Equal("25%", label.text);
         Assert.Equal(0.27f, Fill(bar, "SpriteProgress1"), 3);
         Assert.Equal(0f, label.alpha);
+        Assert.False(label.gameObject.activeSelf);
     }
 
     [Fact]

@@ -11,6 +11,8 @@ public abstract class UITweener : MonoBehaviour
 
     public Style style = Style.Once;
     public float duration = 1f;
+    /// <summary>What the scene wires to the tween's end (NGUI's On Finished); called when a Once tween ends.</summary>
+    public System.Action onFinished;
     float factor;
     float direction = 1f;
 
@@ -38,7 +40,11 @@ public abstract class UITweener : MonoBehaviour
         }
         factor = Mathf.Clamp01(factor);
         Sample(factor);
-        if (style == Style.Once && factor >= 1f) enabled = false;
+        if (style == Style.Once && factor >= 1f)
+        {
+            enabled = false;
+            if (onFinished != null) onFinished();
+        }
     }
 
     /// <summary>Sets the tweened value for the given factor (0 = from, 1 = to).</summary>
