@@ -10,7 +10,7 @@ public static class GamesHub
     /// <summary>
     /// The games listed with an install state, by package.
     /// </summary>
-    static readonly string[] Listed = { "com.talkingpuppy.bubbles", "com.pet.go", "com.talking.petpinball" };
+    static readonly string[] Listed = { "com.pet.mania.puzzle", "com.pet.go", "com.forestfruit.crush" };
 
     public static void Build()
     {

@@ -71,11 +71,11 @@ public class ExtrasTests
 
         hud.ShowMoreApp();
         Assert.True(hud.MoreAppPanel2.activeSelf);
-        hud.MoreAppPanel2.GetComponent<UIMoreApp>().ClickMoreApp("0");
+        hud.MoreAppPanel2.GetComponent<UIMoreApp>().ClickMoreApp("2");
         Assert.True(hud.DownLoadPanel.activeSelf);
-        Assert.Equal("Puppy Bubble", download.GameName.text);
+        Assert.Equal("Pet Mania", download.GameName.text);
         download.DownLoad();
-        Assert.Equal("market://details?id=com.talkingpuppy.bubbles", Host.LastUrl);
+        Assert.Equal("market://details?id=com.pet.mania.puzzle", Host.LastUrl);
         Assert.False(hud.DownLoadPanel.activeSelf);
 
         hud.MoreAppPanel2.GetComponent<UIMoreApp>().ClickMoreApp("16");

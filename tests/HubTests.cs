@@ -39,11 +39,11 @@ public class HubTests
 
         games.OpenGameLink("2");
         Assert.Equal("com.pet.go", AndroidNativeUtility.LastStartedPackage);
-        games.OpenGameLink("1");
+        games.OpenGameLink("6");
         Assert.True(games.DownLoadSet.DownLoadPanel.activeSelf);
-        Assert.Equal("Puppy Bubble", games.DownLoadSet.GameName.text);
-        games.OpenGameLinkInstall("3");
-        Assert.Equal("market://details?id=com.lily.talking.puppy", Host.LastUrl);
+        Assert.Equal("Pet Mania", games.DownLoadSet.GameName.text);
+        games.OpenGameLinkInstall("11");
+        Assert.Equal("market://details?id=com.friends.catbubble", Host.LastUrl);
 
         Host.PressKey(KeyCode.Escape);
         Host.Run(0.2f);
