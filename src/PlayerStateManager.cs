@@ -71,12 +71,7 @@ public class PlayerStateManager : MonoBehaviour
 
     public void ChangeValueHunger(float value, bool refresh)
     {
-        float _gain = Apply(PlayerPrefsKey.GetStateHungerData(), value, PlayerPrefsKey.SetStateHungerData);
-        if (refresh && UIHUD.instance)
-        {
-            UIHUD.instance.ChangeValuekithenRoom();
-        }
-        AddExp(_gain, refresh);
+        Change(PlayerPrefsKey.GetStateHungerData(), value, PlayerPrefsKey.SetStateHungerData, refresh, _hud => _hud.ChangeValuekithenRoom());
     }
 
     /// <summary>
@@ -84,47 +79,37 @@ public class PlayerStateManager : MonoBehaviour
     /// </summary>
     public void ChangeValueClean(float value, bool refresh)
     {
-        AddExp(Apply(PlayerPrefsKey.GetStateCleanData(), value, PlayerPrefsKey.SetStateCleanData), refresh);
+        Change(PlayerPrefsKey.GetStateCleanData(), value, PlayerPrefsKey.SetStateCleanData, refresh, null);
     }
 
     public void ChangeValueHappy(float value, bool refresh)
     {
-        float _gain = Apply(PlayerPrefsKey.GetStateHappyData(), value, PlayerPrefsKey.SetStateHappyData);
-        if (refresh && UIHUD.instance)
-        {
-            UIHUD.instance.ChangeValueOutDoor();
-        }
-        AddExp(_gain, refresh);
+        Change(PlayerPrefsKey.GetStateHappyData(), value, PlayerPrefsKey.SetStateHappyData, refresh, _hud => _hud.ChangeValueOutDoor());
     }
 
     public void ChangeValueIntelligence(float value, bool refresh)
     {
-        float _gain = Apply(PlayerPrefsKey.GetStateIntelligenceData(), value, PlayerPrefsKey.SetStateIntelligenceData);
-        if (refresh && UIHUD.instance)
-        {
-            UIHUD.instance.ChangevalueInDoor();
-        }
-        AddExp(_gain, refresh);
+        Change(PlayerPrefsKey.GetStateIntelligenceData(), value, PlayerPrefsKey.SetStateIntelligenceData, refresh, _hud => _hud.ChangevalueInDoor());
     }
 
     public void ChangeValueSleep(float value, bool refresh)
     {
-        float _gain = Apply(PlayerPrefsKey.GetStateSleepData(), value, PlayerPrefsKey.SetStateSleepData);
-        if (refresh && UIHUD.instance)
-        {
-            UIHUD.instance.ChangeValueBedRoom();
-        }
-        AddExp(_gain, refresh);
+        Change(PlayerPrefsKey.GetStateSleepData(), value, PlayerPrefsKey.SetStateSleepData, refresh, _hud => _hud.ChangeValueBedRoom());
     }
 
     /// <summary>
-    /// Saves _current + _value kept within 0..100 and returns the change actually made.
+    /// Saves _current + _value kept within 0..100, with refresh redraws the stat's HUD bar, and
+    /// turns the gain actually made into experience.
     /// </summary>
-    float Apply(float _current, float _value, System.Action<float> _save)
+    void Change(float _current, float _value, System.Action<float> _save, bool refresh, System.Action<UIHUD> _bar)
     {
         float _next = Mathf.Clamp(_current + _value, 0f, 100f);
         _save(_next);
-        return _next - _current;
+        if (refresh && _bar != null && UIHUD.instance)
+        {
+            _bar(UIHUD.instance);
+        }
+        AddExp(_next - _current, refresh);
     }
     #endregion
 
