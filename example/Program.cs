@@ -15,8 +15,7 @@ public static class Program
 {
     public static void Main()
     {
-        Host.Scenes["GameScene"] = HomeScene.Build;
-        Host.Scenes["Games"] = GamesHub.Build;
+        RegisterScenes();
         SceneManager.LoadScene("GameScene");
         Dictionary<string, string> before = new Dictionary<string, string>();
         Run(() => Host.Run(1f), before);
@@ -36,6 +35,15 @@ public static class Program
             Run(() => Command(words), before);
         }
         PlayerPrefs.Save();
+    }
+
+    /// <summary>
+    /// The scenes this host can load: the home scene and the mini-games hub.
+    /// </summary>
+    public static void RegisterScenes()
+    {
+        Host.Scenes["GameScene"] = HomeScene.Build;
+        Host.Scenes["Games"] = GamesHub.Build;
     }
 
     static void Run(Action action, Dictionary<string, string> before)

@@ -35,26 +35,26 @@ public class BubbleTests
     // The "Controller" (tagged "BallController") with its manager, HUD parts and a star manager.
     static BubbleManager Controller()
     {
-        GameObject go = TestHost.Go("Controller");
+        GameObject go = Make.Go("Controller");
         go.tag = "BallController";
         BubbleManager m = go.AddComponent<BubbleManager>();
         m.boomEffect = Prefab("Boom");
         m.boom0 = m.bubble_hit3 = m.mainscenegetstar = m.moveToPoint = new AudioClip();
         m.targetNum = 3;
-        m.targetLabel = TestHost.Go("TargetLabel").AddComponent<UILabel>();
-        m.starImages = new[] { TestHost.Go("Star1"), TestHost.Go("Star2"), TestHost.Go("Star3") };
+        m.targetLabel = Make.Go("TargetLabel").AddComponent<UILabel>();
+        m.starImages = new[] { Make.Go("Star1"), Make.Go("Star2"), Make.Go("Star3") };
         foreach (GameObject s in m.starImages) s.SetActive(false);
         m.starManager = go.AddComponent<starManager>();
         m.starManager.starLeftMove = Prefab("L");
         m.starManager.starMiddleMove = Prefab("M");
         m.starManager.starRightMove = Prefab("R");
-        m.shooter = TestHost.Go("Shooter").transform;
+        m.shooter = Make.Go("Shooter").transform;
         return m;
     }
 
     static SpawnPool Pool()
     {
-        GameObject go = TestHost.Go("PoolBall");
+        GameObject go = Make.Go("PoolBall");
         go.SetActive(false);
         go.AddComponent<SpawnPool>().poolName = "poolBall";
         go.SetActive(true);
@@ -64,9 +64,9 @@ public class BubbleTests
     // A monster ball with its "monsterAC" trigger child.
     static Bubble Monster(string name)
     {
-        GameObject go = TestHost.Go(name);
+        GameObject go = Make.Go(name);
         go.AddComponent<Rigidbody2D>();
-        GameObject ac = TestHost.Go("monsterAC", go.transform);
+        GameObject ac = Make.Go("monsterAC", go.transform);
         ac.AddComponent<Collider2D>();
         ac.AddComponent<Animator>();
         ac.AddComponent<MonsterAnimMashineController>();
@@ -75,7 +75,7 @@ public class BubbleTests
 
     static Pot MakePot(out Transform goal)
     {
-        Pot pot = TestHost.Go("Pot").AddComponent<Pot>();
+        Pot pot = Make.Go("Pot").AddComponent<Pot>();
         pot.transform.position = new Vector3(1f, 2f, 0f);
         pot.score = 10;
         pot.ScorePopPerfab = Host.Prefab(() =>
@@ -86,10 +86,10 @@ public class BubbleTests
             return pop;
         });
         pot.ballFallEffect = Prefab("Fall");
-        goal = TestHost.Go("Goal").transform;
+        goal = Make.Go("Goal").transform;
         goal.position = new Vector3(4f, 5f, 0f);
         pot.position = goal;
-        pot.monsterPoint = TestHost.Go("Point");
+        pot.monsterPoint = Make.Go("Point");
         pot.monsterPoint.SetActive(false);
         pot.collider_pen = pot.moveToPoint = new AudioClip();
         return pot;
@@ -163,7 +163,7 @@ public class BubbleTests
         TestHost.Fresh();
         Statics();
         Controller();
-        Bubble ball = TestHost.Go("ball").AddComponent<Bubble>();
+        Bubble ball = Make.Go("ball").AddComponent<Bubble>();
         Host.Step();
         ball.BeginRemove(0.1f, null);
         Host.Run(0.2f);
@@ -219,9 +219,9 @@ public class BubbleTests
         Pool();
         Transform goal;
         Pot pot = MakePot(out goal);
-        TrigerPen pen = TestHost.Go("Pen").AddComponent<TrigerPen>();
-        GameObject ball = TestHost.Go("ball");
-        GameObject bounce = TestHost.Go("BounceBall");
+        TrigerPen pen = Make.Go("Pen").AddComponent<TrigerPen>();
+        GameObject ball = Make.Go("ball");
+        GameObject bounce = Make.Go("BounceBall");
         Host.Step();
         pot.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(ball));
         Assert.Equal(0, CommonDataBubble.current_Fraction);
@@ -243,7 +243,7 @@ public class BubbleTests
         TestHost.Fresh();
         Statics(1, 52);
         BubbleManager m = Controller();
-        monsterCollider bottom = TestHost.Go("Bottom").AddComponent<monsterCollider>();
+        monsterCollider bottom = Make.Go("Bottom").AddComponent<monsterCollider>();
         Bubble monster = Monster("Ball54");
         Host.Step();
         Collider2D trigger = monster.transform.Find("monsterAC").GetComponent<Collider2D>();
@@ -254,9 +254,9 @@ public class BubbleTests
         Host.Run(0.2f);
         Assert.Equal("1/3", m.targetLabel.text);
 
-        target t = TestHost.Go("Target").AddComponent<target>();
+        target t = Make.Go("Target").AddComponent<target>();
         GameObject[] goals = new GameObject[7];
-        for (int i = 0; i < 7; i++) { goals[i] = TestHost.Go("goal" + i); goals[i].SetActive(false); }
+        for (int i = 0; i < 7; i++) { goals[i] = Make.Go("goal" + i); goals[i].SetActive(false); }
         t.saveTarget = goals[0]; t.topTarget = goals[1]; t.xhuanzhuanTarget = goals[2]; t.diaoluoTarget = goals[3];
         t.diaoluoTiger = goals[4]; t.diaoluoDragon = goals[5]; t.energy = goals[6];
         t.changgeAcivae();
@@ -266,7 +266,7 @@ public class BubbleTests
     static GameObject[] Stars(int count)
     {
         GameObject[] stars = new GameObject[count];
-        for (int i = 0; i < count; i++) { stars[i] = TestHost.Go("star" + i); stars[i].AddComponent<Animation>(); }
+        for (int i = 0; i < count; i++) { stars[i] = Make.Go("star" + i); stars[i].AddComponent<Animation>(); }
         return stars;
     }
 
@@ -276,12 +276,12 @@ public class BubbleTests
         TestHost.Fresh();
         Statics(4);
         PlayerPrefs.SetInt("LevelStar_4", 2);
-        GameObject panel = TestHost.Go("PanelPlay");
+        GameObject panel = Make.Go("PanelPlay");
         panel.SetActive(false);
         playStarEffect play = panel.AddComponent<playStarEffect>();
         GameObject[] shown = Stars(3);
         play.winStarLeft = shown[0]; play.winStarMiddle = shown[1]; play.winStarRight = shown[2];
-        play.stageNum = TestHost.Go("Stage").AddComponent<UILabel>();
+        play.stageNum = Make.Go("Stage").AddComponent<UILabel>();
         panel.SetActive(true);
         Assert.Equal("4", play.stageNum.text);
         Assert.Equal(new[] { true, true, false }, Array.ConvertAll(shown, s => s.activeSelf));
@@ -289,7 +289,7 @@ public class BubbleTests
         Transform type = panel.transform.Find("Type5(Clone)");
         Assert.Equal(new Vector3(0f, 40f, 0f), type.localPosition);
 
-        winStarEffect win = TestHost.Go("Win").AddComponent<winStarEffect>();
+        winStarEffect win = Make.Go("Win").AddComponent<winStarEffect>();
         GameObject[] won = Stars(3);
         win.winStarLeft = won[0]; win.winStarMiddle = won[1]; win.winStarRight = won[2];
         win.dealy = 0.5f;
@@ -352,19 +352,19 @@ public class BubbleTests
 
     static RewardProgress Streak()
     {
-        RewardProgress r = TestHost.Go("Streak").AddComponent<RewardProgress>();
+        RewardProgress r = Make.Go("Streak").AddComponent<RewardProgress>();
         r.ani = r.gameObject.AddComponent<Animation>();
-        r.spriteImage = TestHost.Go("Image").AddComponent<Animation>();
-        r.pro = TestHost.Go("Bar").AddComponent<UIProgressBar>();
-        r.smallParticle = TestHost.Go("Small");
-        r.bigParticle = TestHost.Go("Big");
+        r.spriteImage = Make.Go("Image").AddComponent<Animation>();
+        r.pro = Make.Go("Bar").AddComponent<UIProgressBar>();
+        r.smallParticle = Make.Go("Small");
+        r.bigParticle = Make.Go("Big");
         r.spriteSet = new Sprite[11];
         for (int i = 0; i < 11; i++) r.spriteSet[i] = new Sprite { name = "s" + i };
-        r.foreSprite = TestHost.Go("Fore").AddComponent<UISprite>();
-        r.backSprite = TestHost.Go("Back").AddComponent<UISprite>();
-        r.streakNumber = TestHost.Go("Number").AddComponent<UISprite>();
-        r.streakSprite = TestHost.Go("Word").AddComponent<UISprite>();
-        r.progressTween = TestHost.Go("Tween").AddComponent<TweenScale>();
+        r.foreSprite = Make.Go("Fore").AddComponent<UISprite>();
+        r.backSprite = Make.Go("Back").AddComponent<UISprite>();
+        r.streakNumber = Make.Go("Number").AddComponent<UISprite>();
+        r.streakSprite = Make.Go("Word").AddComponent<UISprite>();
+        r.progressTween = Make.Go("Tween").AddComponent<TweenScale>();
         return r;
     }
 
@@ -418,17 +418,17 @@ public class BubbleTests
     // The guide panel of the level, with its art, the bonus-ball panel and the manager.
     static PanelGuide Guide(BubbleManager m)
     {
-        GameObject go = TestHost.Go("Guide");
+        GameObject go = Make.Go("Guide");
         go.AddComponent<Animation>();
         PanelGuide g = go.AddComponent<PanelGuide>();
         g.manager = m;
         m.isGuide = true;
-        g.ImageTwo = TestHost.Go("Two");
-        g.ImageThree = TestHost.Go("Three");
-        g.planeGuideBack = TestHost.Go("Back");
-        g.planeGuideBackStart = TestHost.Go("BackStart");
-        g.panleGive = TestHost.Go("Give");
-        TestHost.Go("GuideImage", g.panleGive.transform);
+        g.ImageTwo = Make.Go("Two");
+        g.ImageThree = Make.Go("Three");
+        g.planeGuideBack = Make.Go("Back");
+        g.planeGuideBackStart = Make.Go("BackStart");
+        g.panleGive = Make.Go("Give");
+        Make.Go("GuideImage", g.panleGive.transform);
         g.panleGive.SetActive(false);
         g.aniClick = g.planeGuideBack.AddComponent<Animation>();
         return g;
@@ -460,9 +460,9 @@ public class BubbleTests
         Assert.Equal(3, GameDataManager.Instance.getNumClourBull());
         Assert.Equal(Bubble.Type.Color12, m.shooterBallType);
 
-        endanim end = TestHost.Go("End").AddComponent<endanim>();
+        endanim end = Make.Go("End").AddComponent<endanim>();
         end.manager = m;
-        end.GameTargetPanel = TestHost.Go("TargetPanel");
+        end.GameTargetPanel = Make.Go("TargetPanel");
         m.isGuide = true;
         end.closeAnimation();
         Assert.False(end.GameTargetPanel.activeSelf || m.isGuide);
@@ -494,7 +494,7 @@ public class BubbleTests
         TestHost.Fresh();
         Statics(1);
         BubbleManager m = Controller();
-        m.panelFinger = TestHost.Go("Finger");
+        m.panelFinger = Make.Go("Finger");
         m.panelFinger.SetActive(false);
         PanelGuide g = Guide(m);
         Host.Step();
@@ -503,11 +503,11 @@ public class BubbleTests
         Assert.False(g.gameObject.activeSelf || m.isGuide);
 
         guideAncion hint = m.panelFinger.AddComponent<guideAncion>();
-        Transform sprite = TestHost.Go("Sprite", m.panelFinger.transform).transform;
+        Transform sprite = Make.Go("Sprite", m.panelFinger.transform).transform;
         hint.controller = m.gameObject;
-        hint.NguiCamera = TestHost.Go("NguiCamera").AddComponent<Camera>();
+        hint.NguiCamera = Make.Go("NguiCamera").AddComponent<Camera>();
         hint.NguiCamera.transform.position = new Vector3(0f, 0f, -10f);
-        GameObject zone = TestHost.Go("Zone");
+        GameObject zone = Make.Go("Zone");
         zone.AddComponent<BoxCollider>();
         Host.Pointer = new Vector3(Host.ScreenWidth / 2f, Host.ScreenHeight / 2f, 0f);
         Host.Step();

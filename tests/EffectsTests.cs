@@ -18,8 +18,8 @@ public class EffectsTests
     /// <summary>A critter with its animated body child "shenti".</summary>
     static T Critter<T>() where T : Component
     {
-        GameObject go = TestHost.Go(typeof(T).Name);
-        TestHost.Go("shenti", go.transform).AddComponent<Animator>();
+        GameObject go = Make.Go(typeof(T).Name);
+        Make.Go("shenti", go.transform).AddComponent<Animator>();
         return go.AddComponent<T>();
     }
 
@@ -58,10 +58,10 @@ public class EffectsTests
         Host.Run(1f);
         Assert.NotEqual(new Vector3(5f, 0f, 0f), t.position);
 
-        bullpath bull = TestHost.Go("bull").AddComponent<bullpath>();
+        bullpath bull = Make.Go("bull").AddComponent<bullpath>();
         bull.path = Leg(7f);
         bull.path_back = Leg(-7f);
-        GameObject body = TestHost.Go("bullBody");
+        GameObject body = Make.Go("bullBody");
         bull.move(body, 1);
         Host.Run(0.6f);
         Assert.Equal(new Vector3(7f, 0f, 0f), body.transform.position);
@@ -92,12 +92,12 @@ public class EffectsTests
     public void Job32_FireballPushesWhatItHitsAndLeavesAnExplosionForTwoSeconds()
     {
         TestHost.Fresh();
-        Fireball ball = TestHost.Go("Fireball").AddComponent<Fireball>();
+        Fireball ball = Make.Go("Fireball").AddComponent<Fireball>();
         ball.explotion = Host.Prefab(() => new GameObject("Explosion"));
         ball.transform.position = new Vector3(0f, 0f, 5f);
-        GameObject ghost = TestHost.Go("Ghost");
+        GameObject ghost = Make.Go("Ghost");
         ghost.layer = 2;
-        GameObject crate = TestHost.Go("Crate");
+        GameObject crate = Make.Go("Crate");
         crate.transform.position = new Vector3(1f, 0f, 5f);
         Rigidbody body = crate.AddComponent<Rigidbody>();
         Host.Step();
@@ -122,10 +122,10 @@ public class EffectsTests
     public void Effects_TimedDestroyAutoRotateAndRemovalByName()
     {
         TestHost.Fresh();
-        GameObject timed = TestHost.Go("Timed");
+        GameObject timed = Make.Go("Timed");
         timed.AddComponent<destroyByTime>();
-        CFX2_AutoRotate spin = TestHost.Go("Spin").AddComponent<CFX2_AutoRotate>();
-        GameObject model = TestHost.Go("Topmodel");
+        CFX2_AutoRotate spin = Make.Go("Spin").AddComponent<CFX2_AutoRotate>();
+        GameObject model = Make.Go("Topmodel");
         model.AddComponent<Topmodel>();
 
         Host.Run(1f);
@@ -143,7 +143,7 @@ public class EffectsTests
     public void GrayscaleEffect_BlitsTheFrameOrDisablesWithoutAShader()
     {
         TestHost.Fresh();
-        GameObject cam = TestHost.Go("Camera");
+        GameObject cam = Make.Go("Camera");
         Camera camera = cam.AddComponent<Camera>();
         FXMakerGrayscaleEffect effect = cam.AddComponent<FXMakerGrayscaleEffect>();
         effect.shader = new Shader();
@@ -160,7 +160,7 @@ public class EffectsTests
         Assert.Equal(new byte[] { 255, 0, 0, 255 }, Pixels(destination)[0..4]);
         Assert.Equal(Pixels(source), Pixels(destination));
 
-        GameObject bare = TestHost.Go("BareCamera");
+        GameObject bare = Make.Go("BareCamera");
         bare.AddComponent<Camera>();
         FXMakerGrayscaleEffect off = bare.AddComponent<FXMakerGrayscaleEffect>();
         Host.Step();
@@ -171,10 +171,10 @@ public class EffectsTests
     public void Mirror_RendersTheSiblingMirrorCameraWhenDrawn()
     {
         TestHost.Fresh();
-        Transform root = TestHost.Go("MirrorRoot").transform;
-        GameObject surface = TestHost.Go("Mirror", root);
+        Transform root = Make.Go("MirrorRoot").transform;
+        GameObject surface = Make.Go("Mirror", root);
         surface.AddComponent<MirrorReflectionScript>();
-        GameObject cam = TestHost.Go("MirrorCamera", root);
+        GameObject cam = Make.Go("MirrorCamera", root);
         Camera camera = cam.AddComponent<Camera>();
         camera.targetTexture = new RenderTexture(2, 2, 16);
         camera.backgroundColor = new Color(0f, 1f, 0f, 1f);
@@ -190,9 +190,9 @@ public class EffectsTests
     public void Job33_FadesReachTheirEndAndDebugCallsAreCompiledOut()
     {
         TestHost.Fresh();
-        Image fader = TestHost.Go("Fader").AddComponent<Image>();
+        Image fader = Make.Go("Fader").AddComponent<Image>();
         fader.color = new Color(0f, 0f, 0f, 0f);
-        CanvasGroup bar = TestHost.Go("Bar").AddComponent<CanvasGroup>();
+        CanvasGroup bar = Make.Go("Bar").AddComponent<CanvasGroup>();
         fader.StartCoroutine(MMFade.FadeImage(fader, 0.5f, new Color(0f, 0f, 0f, 1f)));
         fader.StartCoroutine(MMFade.FadeCanvasGroup(bar, 0.5f, 0f));
 

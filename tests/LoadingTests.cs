@@ -10,7 +10,7 @@ public class LoadingTests
     {
         if (MobileAdsManager.main == null)
         {
-            TestHost.Go("MobileAdsManager").AddComponent<MobileAdsManager>();
+            Make.Go("MobileAdsManager").AddComponent<MobileAdsManager>();
         }
         LoadingSceneManager m = null;
         Host.Scenes["LoadingScreen"] = () => m = LoadingScene();
@@ -21,16 +21,16 @@ public class LoadingTests
 
     static LoadingSceneManager LoadingScene()
     {
-        LoadingSceneManager m = TestHost.Go("Loading").AddComponent<LoadingSceneManager>();
+        LoadingSceneManager m = Make.Go("Loading").AddComponent<LoadingSceneManager>();
         m.autoLoading = true;
-        m.LoadingText = TestHost.Go("LoadingText").AddComponent<Text>();
-        GameObject bar = TestHost.Go("ProgressBar");
+        m.LoadingText = Make.Go("LoadingText").AddComponent<Text>();
+        GameObject bar = Make.Go("ProgressBar");
         bar.AddComponent<Image>();
         m.LoadingProgressBar = bar.AddComponent<CanvasGroup>();
-        m.Fader = TestHost.Go("Fader").AddComponent<Image>();
+        m.Fader = Make.Go("Fader").AddComponent<Image>();
         m.Fader.color = new Color(0f, 0f, 0f, 0f);
         m.Fader.gameObject.SetActive(false);
-        GameObject panel = TestHost.Go("MoreGamesPanel");
+        GameObject panel = Make.Go("MoreGamesPanel");
         UIMoreGames more = panel.AddComponent<UIMoreGames>();
         more.MorePanel = new GameObject[3];
         for (int i = 0; i < 3; i++)
@@ -46,7 +46,7 @@ public class LoadingTests
 
     static GameObject Hidden(string name, GameObject parent)
     {
-        GameObject go = TestHost.Go(name, parent.transform);
+        GameObject go = Make.Go(name, parent.transform);
         go.SetActive(false);
         return go;
     }

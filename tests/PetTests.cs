@@ -12,13 +12,13 @@ public class PetTests
     /// <summary>A dragon with its thunder, fire point and fireball prefab, as its own small scene.</summary>
     static DragonIdleEffect Dragon()
     {
-        GameObject go = TestHost.Go("Dragon");
+        GameObject go = Make.Go("Dragon");
         go.AddComponent<RepeatStateMachine>();
         go.AddComponent<AudioSource>();
         DragonIdleEffect fx = go.AddComponent<DragonIdleEffect>();
         fx.PlayerControl = go.AddComponent<PlayerAniController>();
-        fx.ThunderEffect = TestHost.Go("Thunder", go.transform).AddComponent<ParticleSystem>();
-        fx.FirePos = TestHost.Go("FirePos", go.transform).transform;
+        fx.ThunderEffect = Make.Go("Thunder", go.transform).AddComponent<ParticleSystem>();
+        fx.FirePos = Make.Go("FirePos", go.transform).transform;
         fx.FirePos.localPosition = new Vector3(0, 1, 1);
         fx.FireBall = Host.Prefab(() => { GameObject ball = new GameObject("FireBall"); ball.AddComponent<Rigidbody>(); return ball; });
         fx.ThunderClip = new AudioClip();
@@ -117,8 +117,8 @@ public class PetTests
         Transform first = UIOutDoor.instance.playerSet.transform.parent;
         Transform player = first.parent;
         first.localPosition = new Vector3(1, 2, 3);
-        SelectPlayer select = TestHost.Go("SelectPlayer").AddComponent<SelectPlayer>();
-        select.SelectPanel = TestHost.Go("SelectPanel", select.transform);
+        SelectPlayer select = Make.Go("SelectPlayer").AddComponent<SelectPlayer>();
+        select.SelectPanel = Make.Go("SelectPanel", select.transform);
         select.AnimalUI = new GameObject[0];
         select.PetsControl = new GameObject[2];
         for (int i = 0; i < 2; i++)
@@ -127,7 +127,7 @@ public class PetTests
             select.PetsControl[i] = Host.Prefab(() =>
             {
                 GameObject model = new GameObject(type.ToString());
-                GameObject pet = TestHost.Go("Pet", model.transform);
+                GameObject pet = Make.Go("Pet", model.transform);
                 pet.AddComponent<RepeatStateMachine>();
                 pet.AddComponent<PlayerAniController>().CurrentPlayerType = type;
                 return model;

@@ -15,7 +15,7 @@ public class StartScreenTests
         bool loaded = false;
         Host.Scenes["GameScene"] = () => loaded = true;
 
-        TestHost.Go("StartScreen").AddComponent<StartScreen>().FirstLevel = "GameScene";
+        Make.Go("StartScreen").AddComponent<StartScreen>().FirstLevel = "GameScene";
         Host.Step();
 
         Flurry flurry = MonoSingleton<Flurry>.Instance;
@@ -31,12 +31,12 @@ public class StartScreenTests
     {
         TestHost.Fresh();
         Host.ProductName = "Dog and Puppy";
-        TestHost.Go("StartScreen").AddComponent<StartScreen>();
+        Make.Go("StartScreen").AddComponent<StartScreen>();
         Assert.Equal("YOUR_FLURRY_KEY_PUPPY", MonoSingleton<Flurry>.Instance.AndroidKey);
 
         TestHost.Fresh();
         Host.ProductName = "puppy";
-        TestHost.Go("StartScreen").AddComponent<StartScreen>();
+        Make.Go("StartScreen").AddComponent<StartScreen>();
         Assert.Equal(string.Empty, MonoSingleton<Flurry>.Instance.AndroidKey);
     }
 }

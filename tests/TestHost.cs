@@ -28,23 +28,9 @@ static class TestHost
     /// </summary>
     public static UIHUD Home()
     {
-        Host.Scenes["GameScene"] = HomeScene.Build;
-        Host.Scenes["Games"] = GamesHub.Build;
+        Program.RegisterScenes();
         UnityEngine.SceneManagement.SceneManager.LoadScene("GameScene");
         Host.Run(1f);
         return UIHUD.instance;
-    }
-
-    /// <summary>
-    /// A GameObject with the given components, under parent if one is given.
-    /// </summary>
-    public static GameObject Go(string name, Transform parent = null)
-    {
-        GameObject go = new GameObject(name);
-        if (parent != null)
-        {
-            go.transform.SetParent(parent, false);
-        }
-        return go;
     }
 }

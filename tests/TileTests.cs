@@ -5,7 +5,7 @@ public class TileTests
 {
     static Tile MakeTile()
     {
-        GameObject go = TestHost.Go("Tile");
+        GameObject go = Make.Go("Tile");
         go.AddComponent<Renderer>();
         go.AddComponent<TileAnimator>();
         return go.AddComponent<Tile>();

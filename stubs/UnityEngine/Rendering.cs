@@ -126,7 +126,6 @@ namespace UnityEngine
     {
         readonly Dictionary<int, float> weights = new Dictionary<int, float>();
         public void SetBlendShapeWeight(int index, float value) { weights[index] = value; }
-        // Host side (stand-in only): reads a kept weight back.
     }
 
     public class SpriteRenderer : Renderer { }
