@@ -17,6 +17,8 @@ public static class GamesHub
         UIGames games = Add<UIGames>("UIGames");
         Transform root = games.transform;
         games.ScrowllView = Go("ScrowllView", root);
+        // The jump game's button: SelectGames with its scene's name.
+        Go(JumpGame.SceneName, games.ScrowllView.transform);
         games.ScrowllViewFull = Go("ScrowllViewFull", root, false);
         games.TopBanner = Go("TopBanner", root, false);
         games.TopLinkGames = new GameObject[3];

@@ -31,13 +31,9 @@ public static class HomeScene
         // so the scripts that look the pet up find it.
         Transform outdoor = Go("OutDoor").transform;
         Transform outdoorCamera = RoomCamera("CameraOutDoor", outdoor).transform;
-        PlayerAniController pet = Pet(outdoorCamera);
-        ParticleSystem tornado = Add<ParticleSystem>("Tornado", pet.transform.parent.parent);
-        pet.ball = Go("Ball", pet.transform.parent).transform;
-        pet.gameObject.layer = LayerMask.NameToLayer("PlayerAni");
-        Box(pet.gameObject, new Vector3(2, 2, 2));
-        DragPlayerAni drag = pet.gameObject.AddComponent<DragPlayerAni>();
-        drag.enabled = false;
+        Transform player = Go("Player", outdoorCamera).transform;
+        PlayerAniController pet = OutdoorPet(player, PetType);
+        Add<ParticleSystem>("Tornado", player);
         Props(outdoor);
 
         Transform living = Go("LivingRoom").transform;
@@ -137,7 +133,37 @@ public static class HomeScene
         name._game_obj = Go("Panel", name.transform, false);
         name.input_text = Label("InputName", name._game_obj.transform);
 
-        // The room panels.
+        // The room panels, and the pet picker that swaps the outdoor pet and its panel for a walking
+        // or a reaching pet's templates.
+        UIOutDoor outdoorUI = OutDoorUI(pet);
+        SelectPlayer select = Add<SelectPlayer>("SelectPlayer");
+        select.SelectPanel = Go("SelectPanel", select.transform, false);
+        PlayerAniController.PlayerType[] pets = { PlayerAniController.PlayerType.Puppy, PlayerAniController.PlayerType.Monkey };
+        select.PetsControl = new GameObject[pets.Length];
+        select.AnimalUI = new GameObject[pets.Length];
+        for (int i = 0; i < pets.Length; i++)
+        {
+            PlayerAniController.PlayerType type = pets[i];
+            Label(i.ToString(), select.SelectPanel.transform, type.ToString());
+            select.PetsControl[i] = Host.Prefab(() => OutdoorPet(null, type).transform.parent.gameObject);
+            select.AnimalUI[i] = Host.Prefab(() => OutDoorUI(null).gameObject);
+        }
+        select.CurrentUI = outdoorUI.gameObject;
+        select.CurrentAnimals = pet.transform.parent.gameObject;
+        select.PetParent = player;
+
+        UILivingRoom livingUI = Add<UILivingRoom>("UILivingRoom");
+        livingUI.playerSet = living.GetComponentInChildren<PlayerAniController>();
+        Go("Panel_Common", livingUI.transform, false);
+        Go("Panel_Common", Add<UIDressUp>("UIDressUp").transform, false);
+    }
+
+    /// <summary>
+    /// The outdoor panel: the pet's action buttons, the rewarded unlocks, the rate and exit panels.
+    /// A template's panel has no pet: it finds the one it is made beside.
+    /// </summary>
+    static UIOutDoor OutDoorUI(PlayerAniController pet)
+    {
         UIOutDoor outdoorUI = Add<UIOutDoor>("UIOutDoor");
         outdoorUI.playerSet = pet;
         Transform common = Go("Panel_Common", outdoorUI.transform).transform;
@@ -149,7 +175,7 @@ public static class HomeScene
         Unlock<CanShowButton>("BallUnlock", common);
         Unlock<DragonTornado>("TornadoUnlock", common);
         CanDragPlayer dragUnlock = Unlock<CanDragPlayer>("DragUnlock", common);
-        dragUnlock.DragPlayerSet = drag;
+        dragUnlock.DragPlayerSet = pet ? pet.GetComponent<DragPlayerAni>() : null;
         dragUnlock.ActionButtons = actions;
         dragUnlock.DragButton = dragUnlock.Button;
         dragUnlock.AdsIcon = Go("AdsIcon", dragUnlock.transform);
@@ -157,11 +183,7 @@ public static class HomeScene
         dragUnlock.TouchGuide = Go("TouchGuide", dragUnlock.transform);
         outdoorUI.RatePanel = Go("RatePanel", outdoorUI.transform, false);
         outdoorUI.ExitPanel = Go("ExitPanel", outdoorUI.transform, false);
-
-        UILivingRoom livingUI = Add<UILivingRoom>("UILivingRoom");
-        livingUI.playerSet = living.GetComponentInChildren<PlayerAniController>();
-        Go("Panel_Common", livingUI.transform, false);
-        Go("Panel_Common", Add<UIDressUp>("UIDressUp").transform, false);
+        return outdoorUI;
     }
 
     /// <summary>
@@ -169,15 +191,33 @@ public static class HomeScene
     /// </summary>
     static PlayerAniController Pet(Transform camera)
     {
-        Transform model = Go("Pet", Go("Player", camera).transform).transform;
-        PlayerAniController pet = Add<PlayerAniController>(PetType.ToString(), model);
-        pet.CurrentPlayerType = PetType;
+        return Pet(Go("Player", camera).transform, PetType);
+    }
+
+    static PlayerAniController Pet(Transform player, PlayerAniController.PlayerType type)
+    {
+        Transform model = Go("Pet", player).transform;
+        PlayerAniController pet = Add<PlayerAniController>(type.ToString(), model);
+        pet.CurrentPlayerType = type;
         pet.gameObject.AddComponent<Animator>();
         pet.gameObject.AddComponent<AudioSource>();
         pet.gameObject.AddComponent<PlayerSoundControl>().EatAudio = new AudioClip();
         pet.repeatSet = pet.gameObject.AddComponent<RepeatStateMachine>();
         Add<SkinnedMeshRenderer>("Body", pet.transform);
         Add<SkinnedMeshRenderer>("Head", pet.transform);
+        return pet;
+    }
+
+    /// <summary>
+    /// The outdoor pet: its ball, and the layer, box and drag that the drag unlock works with.
+    /// </summary>
+    static PlayerAniController OutdoorPet(Transform player, PlayerAniController.PlayerType type)
+    {
+        PlayerAniController pet = Pet(player, type);
+        pet.ball = Go("Ball", pet.transform.parent).transform;
+        pet.gameObject.layer = LayerMask.NameToLayer("PlayerAni");
+        Box(pet.gameObject, new Vector3(2, 2, 2));
+        pet.gameObject.AddComponent<DragPlayerAni>().enabled = false;
         return pet;
     }
 

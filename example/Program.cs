@@ -8,17 +8,26 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// The host program: plays the engine's part for the home scene and the mini-games hub, and takes
-/// a player's input as typed commands, one a line, printing what each one changed.
+/// The host program: plays the engine's part for the start and loading screens, the home scene,
+/// the mini-games hub and the jump game, and takes a player's input as typed commands, one a line,
+/// printing what each one changed. An argument names the app's pet (Puppy by default).
 /// </summary>
 public static class Program
 {
-    public static void Main()
+    public static void Main(string[] args)
     {
+        if (args.Length > 0)
+        {
+            HomeScene.PetType = (PlayerAniController.PlayerType)Enum.Parse(typeof(PlayerAniController.PlayerType), args[0]);
+        }
+        Host.ProductName = "My " + HomeScene.PetType + " Pet";
         RegisterScenes();
-        SceneManager.LoadScene("GameScene");
+        SceneManager.LoadScene("StartScreen");
         Dictionary<string, string> before = new Dictionary<string, string>();
-        Run(() => Host.Run(1f), before);
+        for (int frame = 0; frame < 60; frame++)
+        {
+            Run(() => Host.Step(), before);
+        }
         string line;
         while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
         {
@@ -38,12 +47,15 @@ public static class Program
     }
 
     /// <summary>
-    /// The scenes this host can load: the home scene and the mini-games hub.
+    /// The scenes this host can load.
     /// </summary>
     public static void RegisterScenes()
     {
+        Host.Scenes["StartScreen"] = StartScenes.Start;
+        Host.Scenes[LoadingSceneManager.LoadingScreenSceneName] = StartScenes.Loading;
         Host.Scenes["GameScene"] = HomeScene.Build;
         Host.Scenes["Games"] = GamesHub.Build;
+        Host.Scenes[JumpGame.SceneName] = JumpGame.Build;
     }
 
     static void Run(Action action, Dictionary<string, string> before)
@@ -151,7 +163,8 @@ public static class Program
     {
         UILabel label = go.GetComponent<UILabel>();
         UISprite sprite = go.GetComponent<UISprite>();
-        Console.WriteLine("  " + go.name + ": " + (label != null ? "\"" + label.text + "\"" : sprite != null ? "fill " + sprite.fillAmount.ToString("0.00") : "active"));
+        RepeatStateMachine pet = go.GetComponent<RepeatStateMachine>();
+        Console.WriteLine("  " + go.name + ": " + (label != null ? "\"" + label.text + "\"" : sprite != null ? "fill " + sprite.fillAmount.ToString("0.00") : pet != null ? pet.currentState.ToString() : "active"));
     }
 
     static GameObject Find(string path)
@@ -182,6 +195,7 @@ public static class Program
         state["intelligence"] = PlayerPrefsKey.GetStateIntelligenceData().ToString("0.#");
         state["sleep"] = PlayerPrefsKey.GetStateSleepData().ToString("0.#");
         state["asleep"] = PlayerPrefsKey.GetStatePLayerIsSleepData().ToString();
+        state["pet"] = PlayerPrefsKey.GetPlayerType().ToString();
         state["name"] = PlayerPrefsKey.GetGamePetNameData();
         state["food"] = string.Join(" ", PlayerPrefsKey.GetCurrentFood());
         return state;

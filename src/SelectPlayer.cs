@@ -79,12 +79,6 @@ public class SelectPlayer : MonoBehaviour {
                     DestroyImmediate(CurrentAnimals);
 
                 CurrentAnimals = Instantiate(PetsControl[i]) as GameObject;
-                // AnimalUI may be left empty; when filled it must be at least as long as
-                // PetsControl, since it is indexed by the same i.
-                if (AnimalUI.Length != 0)
-                {
-                    CurrentUI = Instantiate(AnimalUI[i]) as GameObject;
-                }
                 CurrentAnimals.transform.parent = PetParent;
                 CurrentAnimals.transform.localPosition = DefaultPos;
                 CurrentAnimals.transform.rotation = DefaultRotate;
@@ -94,6 +88,14 @@ public class SelectPlayer : MonoBehaviour {
                 if (currentScene == sceneType.livingroom)
                 {
                     CurrentAnimals.transform.localScale = Vector3.one * 0.8f;
+                }
+
+                // The UI comes after the pet is placed: its parts look the pet up as they wake.
+                // AnimalUI may be left empty; when filled it must be at least as long as
+                // PetsControl, since it is indexed by the same i.
+                if (AnimalUI.Length != 0)
+                {
+                    CurrentUI = Instantiate(AnimalUI[i]) as GameObject;
                 }
             }
         }

@@ -24,6 +24,7 @@ public class UIMoreGames : MonoBehaviour
     {
         base.gameObject.SetActive(false);
         PlayerPrefsKey.IsShowNativeMore = false;
+        LoadingSceneManager.main.EnterGame();
     }
 
     /// <summary>

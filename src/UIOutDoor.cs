@@ -33,6 +33,9 @@ public class UIOutDoor :MonoBehaviour
 	void Awake () 
     {
         instance = this;
+        // A panel made from a template finds the pet it was made beside.
+        if (playerSet == null)
+            playerSet = FindObjectOfType<PlayerAniController>();
         Application.targetFrameRate = 30;
 	}
     void Start()

@@ -5,39 +5,19 @@ using Xunit;
 
 public class JumpGameTests
 {
-    // The jump scene: manager tagged "GameManager" with one plane prefab (speed 5, a run just under 1 s),
-    // a spawner moving planes right, the score and coin managers and the HUD.
+    // The program's jump scene, picked in the hub (a new pet has the energy to play).
     static UIManager Scene(out SpawnerController spawner)
     {
-        GameObject plane = Host.Prefab(() =>
+        Program.RegisterScenes();
+        SceneManager.LoadScene("Games");
+        Host.Step();
+        Object.FindObjectOfType<UIGames>().SelectGames(JumpGame.SceneName);
+        for (int n = 0; n < 10 && SceneManager.GetActiveScene().name != JumpGame.SceneName; n++)
         {
-            GameObject p = new GameObject("Plane");
-            p.AddComponent<PlaneController>().runDistance = 4.9f;
-            return p;
-        });
-        GameObject gm = Make.Go("GameManager");
-        gm.tag = "GameManager";
-        GameJumpManager manager = gm.AddComponent<GameJumpManager>();
-        manager.planes = new GameObject[] { plane };
-        manager.minSpeedOfPlane = manager.maxSpeedOfPlane = 5f;
-        manager.minPlaneSpawningInterval = manager.maxPlaneSpawningInterval = 1f;
-        spawner = Make.Go("Spawner").AddComponent<SpawnerController>();
-        spawner.planeMoveDirection = new Vector3(1f, 0f, 0f);
-        spawner.initialPlanes = 2;
-        Make.Go("Score").AddComponent<ScoreManager>();
-        Make.Go("Coins").AddComponent<CoinManager>();
-        UIManager ui = Make.Go("UI").AddComponent<UIManager>();
-        ui.gameManager = manager;
-        ui.score = Make.Go("score").AddComponent<UILabel>();
-        ui.bestScore = Make.Go("best").AddComponent<UILabel>();
-        ui.gold = Make.Go("gold").AddComponent<UILabel>();
-        ui.youscore = Make.Go("youscore").AddComponent<UILabel>();
-        ui.youcoin = Make.Go("youcoin").AddComponent<UILabel>();
-        ui.panelpause = Make.Go("pause");
-        ui.panelmain = Make.Go("main");
-        ui.panelgameover = Make.Go("gameover");
-        ui.panelgameover.SetActive(false);
-        return ui;
+            Host.Step();
+        }
+        spawner = Object.FindObjectOfType<SpawnerController>();
+        return Object.FindObjectOfType<UIManager>();
     }
 
     [Fact]
@@ -88,9 +68,7 @@ public class JumpGameTests
     {
         TestHost.Fresh();
         SpawnerController spawner;
-        Host.Scenes["Jump"] = () => Scene(out spawner);
-        SceneManager.LoadScene("Jump");
-        Host.Step();
+        Scene(out spawner);
         Host.Run(1.2f);
         UIManager ui = Object.FindObjectOfType<UIManager>();
         ui.GameMainClose();

@@ -5,50 +5,17 @@ using Xunit;
 
 public class LoadingTests
 {
-    /// <summary>The ad hub kept from an earlier scene, then the loading screen opened for "GameScene".</summary>
+    /// <summary>The ad hub kept from an earlier scene, then the program's loading screen opened for "GameScene".</summary>
     static LoadingSceneManager OpenLoadingScreen()
     {
         if (MobileAdsManager.main == null)
         {
             Make.Go("MobileAdsManager").AddComponent<MobileAdsManager>();
         }
-        LoadingSceneManager m = null;
-        Host.Scenes["LoadingScreen"] = () => m = LoadingScene();
+        Host.Scenes[LoadingSceneManager.LoadingScreenSceneName] = StartScenes.Loading;
         LoadingSceneManager.LoadScene("GameScene");
         Host.Step();
-        return m;
-    }
-
-    static LoadingSceneManager LoadingScene()
-    {
-        LoadingSceneManager m = Make.Go("Loading").AddComponent<LoadingSceneManager>();
-        m.autoLoading = true;
-        m.LoadingText = Make.Go("LoadingText").AddComponent<Text>();
-        GameObject bar = Make.Go("ProgressBar");
-        bar.AddComponent<Image>();
-        m.LoadingProgressBar = bar.AddComponent<CanvasGroup>();
-        m.Fader = Make.Go("Fader").AddComponent<Image>();
-        m.Fader.color = new Color(0f, 0f, 0f, 0f);
-        m.Fader.gameObject.SetActive(false);
-        GameObject panel = Make.Go("MoreGamesPanel");
-        UIMoreGames more = panel.AddComponent<UIMoreGames>();
-        more.MorePanel = new GameObject[3];
-        for (int i = 0; i < 3; i++)
-        {
-            more.MorePanel[i] = Hidden("More" + i, panel);
-        }
-        more.ClickButton = Hidden("ClickButton", panel);
-        more.CloseButton = Hidden("CloseButton", panel);
-        panel.SetActive(false);
-        m.MoreGamesPanel = panel;
-        return m;
-    }
-
-    static GameObject Hidden(string name, GameObject parent)
-    {
-        GameObject go = Make.Go(name, parent.transform);
-        go.SetActive(false);
-        return go;
+        return LoadingSceneManager.main;
     }
 
     static void StepUntil(Func<bool> done, float seconds)
@@ -100,12 +67,13 @@ public class LoadingTests
     }
 
     [Fact]
-    public void MoreGamesPromo_ShowsTheStoreLinkOrEntersWhenInstalled_RotatingTheApp()
+    public void MoreGamesPromo_ShowsTheStoreLinkAndEntersOnClose_OrEntersWhenInstalled_RotatingTheApp()
     {
         TestHost.Fresh();
         bool entered = false;
         Host.Scenes["GameScene"] = () => entered = true;
         LoadingSceneManager m = OpenLoadingScreen();
+        Host.Step();
         MobileAdsManager.main.ShowBannerAds(TextAnchor.LowerCenter);
 
         m.MoreGamesPanel.SetActive(true);
@@ -119,8 +87,10 @@ public class LoadingTests
         more.CloseMore();
         Assert.False(m.MoreGamesPanel.activeSelf);
         Assert.False(PlayerPrefsKey.IsShowNativeMore);
+        StepUntil(() => entered, 0.2f);
 
         // Next launch: the second app is promoted; it is installed, so the game is entered.
+        entered = false;
         PlayerPrefsKey.IsFirstLoad = true;
         AndroidNativeUtility.InstalledPackages.Add("com.forestfruit.crush");
         m = OpenLoadingScreen();

@@ -110,40 +110,37 @@ public class PetTests
     }
 
     [Fact]
-    public void Job16_ChangePetsPutsTheChosenPetAtTheFirstPetsPlace()
+    public void Job16_ChangePetsPutsTheChosenPetAndItsPanelAtTheFirstPetsPlace()
     {
         TestHost.Fresh();
         TestHost.Home();
         Transform first = UIOutDoor.instance.playerSet.transform.parent;
         Transform player = first.parent;
         first.localPosition = new Vector3(1, 2, 3);
-        SelectPlayer select = Make.Go("SelectPlayer").AddComponent<SelectPlayer>();
-        select.SelectPanel = Make.Go("SelectPanel", select.transform);
-        select.AnimalUI = new GameObject[0];
-        select.PetsControl = new GameObject[2];
-        for (int i = 0; i < 2; i++)
-        {
-            PlayerAniController.PlayerType type = i == 0 ? PlayerAniController.PlayerType.Cat : PlayerAniController.PlayerType.Dragon;
-            select.PetsControl[i] = Host.Prefab(() =>
-            {
-                GameObject model = new GameObject(type.ToString());
-                GameObject pet = Make.Go("Pet", model.transform);
-                pet.AddComponent<RepeatStateMachine>();
-                pet.AddComponent<PlayerAniController>().CurrentPlayerType = type;
-                return model;
-            });
-        }
-        Host.Step();
+        SelectPlayer select = Object.FindObjectOfType<SelectPlayer>();
 
         select.ShowSelect();
         select.ChangePets("1");
+        Host.Step();
         Assert.False(select.SelectPanel.activeSelf);
         Assert.True(first == null);
-        Assert.True(UIOutDoor.instance == null);
-        Transform dragon = player.Find("Dragon(Clone)");
-        Assert.NotNull(dragon);
-        Assert.Equal(new Vector3(1, 2, 3), dragon.localPosition);
-        Assert.Equal(PlayerAniController.PlayerType.Dragon, PlayerPrefsKey.GetPlayerType());
+        Transform monkey = player.Find("Pet(Clone)");
+        Assert.Equal(new Vector3(1, 2, 3), monkey.localPosition);
+        Assert.Equal(PlayerAniController.PlayerType.Monkey, PlayerPrefsKey.GetPlayerType());
+        // The new panel drives the new pet, and the back key opens its exit panel.
+        PlayerAniController pet = monkey.GetComponentInChildren<PlayerAniController>();
+        UIOutDoor.instance.ClickPlayerAni("Item2");
+        Assert.Equal(RepeatStateMachine.AnimalsStates.PlayAction, pet.repeatSet.currentState);
+        UIHUD.instance.LoadName.gameObject.SetActive(false);
+        Host.PressKey(KeyCode.Escape);
+        Host.Step();
+        Assert.True(UIOutDoor.instance.ExitPanel.activeSelf);
+
+        // No such pet: only the panel closes.
+        select.ShowSelect();
+        select.ChangePets("5");
+        Assert.False(select.SelectPanel.activeSelf);
+        Assert.Same(pet, Object.FindObjectOfType<PlayerAniController>());
     }
 
     [Fact]

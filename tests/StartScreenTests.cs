@@ -12,18 +12,17 @@ public class StartScreenTests
         TestHost.Fresh();
         Application.targetFrameRate = -1;
         Host.ProductName = "My Puppy Pet";
-        bool loaded = false;
-        Host.Scenes["GameScene"] = () => loaded = true;
-
-        Make.Go("StartScreen").AddComponent<StartScreen>().FirstLevel = "GameScene";
+        Program.RegisterScenes();
+        SceneManager.LoadScene("StartScreen");
         Host.Step();
 
         Flurry flurry = MonoSingleton<Flurry>.Instance;
         Assert.True(flurry.SessionStarted);
         Assert.Equal("YOUR_FLURRY_KEY_PUPPY", flurry.AndroidKey);
+        Host.Step();
         Assert.Equal(30, Application.targetFrameRate);
-        Assert.True(loaded);
-        Assert.Equal("GameScene", SceneManager.GetActiveScene().name);
+        Assert.Equal("LoadingScreen", SceneManager.GetActiveScene().name);
+        Assert.True(MobileAdsManager.main);
     }
 
     [Fact]
