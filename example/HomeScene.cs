@@ -129,6 +129,7 @@ public static class HomeScene
         shot.ScreenShotPanel = Go("ScreenShotPanel", root, false);
         shot.TextureShot = Add<UITexture>("TextureShot", shot.ScreenShotPanel.transform);
         shot.renderSizeMultiplier = 0.25f;
+        shot.captureMethod = ScreenShotControl.CaptureMethod.RenderTexture;
 
         hud.FoodShop = FoodShop();
         hud.panellevel = PanelLevel();
@@ -290,7 +291,7 @@ public static class HomeScene
         Food(shop.foodlist[0], "SyrupHungry", 40, 0, true);
         Food(shop.foodlist[1], "Cake", 10, 10, false);
         Food(shop.foodlist[1], "Chocolatecake", 20, 15, false);
-        Food(shop.foodlist[1], "Burrito", 0, 20, false).IsFreeFood = true;
+        Food(shop.foodlist[1], "Burrito", 30, 20, false).IsFreeFood = true;
         Food(shop.foodlist[5], "Burrito", 30, 20, false);
         return shop;
     }

@@ -93,6 +93,7 @@ public class UIHUD : MonoBehaviour
         {
             _game_obj.SetActive(true);
         }
+        ChangeCurrentCoin();
     }
 
     public static void Hide()

@@ -148,7 +148,7 @@ public class UIUpgrade : MonoBehaviour
         }
 
         // Coins are credited on every current-level show, so showing twice credits twice. The
-        // reached level reads its reward at _level - 1, while a preview reads it at _level.
+        // reached level and a preview both read its reward at _level - 1.
         if (_is_add_coin)
         {
             PlayerPrefsKey.AddGameCoins(playerstatemanager.GetLevelReward(_level - 1));
@@ -156,7 +156,7 @@ public class UIUpgrade : MonoBehaviour
         }
         else
         {
-            _currentLevelReward.text = "+" + playerstatemanager.GetLevelReward(_level);
+            _currentLevelReward.text = "+" + playerstatemanager.GetLevelReward(_level - 1);
         }
 
         // A level counts as unlocked when it is at or below the stored current level.

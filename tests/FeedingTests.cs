@@ -78,7 +78,6 @@ public class FeedingTests
         Assert.Equal(40, PlayerPrefsKey.GetGameCoins());
         shop.ButtonExit();
 
-        Advertisement.MakeReady("rewardedVideo", ShowResult.Finished);
         OpenCategory(shop, 2);
         Assert.False(shop.panellock.activeSelf);
         Tap(shop.foodlist[1].transform.FindChild("Cake").gameObject);
@@ -89,15 +88,19 @@ public class FeedingTests
         Assert.Same(shop.cart.transform, clone.transform.parent);
         Assert.True(clone.transform.position.y >= shop.cart.transform.position.y + 1.19f);
 
+        // The free food costs coins without a video, nothing with one.
         Tap(shop.foodlist[1].transform.FindChild("Burrito").gameObject);
-        Assert.Equal(2, PlayerPrefsKey.GetCurrentFoodNum("Burrito"));
-        Assert.Equal(30, PlayerPrefsKey.GetGameCoins());
+        Assert.Equal(0, PlayerPrefsKey.GetGameCoins());
+        shop.ButtonExit();
+        Advertisement.MakeReady("rewardedVideo", ShowResult.Finished);
+        OpenCategory(shop, 2);
+        Tap(shop.foodlist[1].transform.FindChild("Burrito").gameObject);
+        Assert.Equal(3, PlayerPrefsKey.GetCurrentFoodNum("Burrito"));
 
-        PlayerPrefsKey.AddGameCoins(-25);
         Tap(shop.foodlist[1].transform.FindChild("Chocolatecake").gameObject);
         Assert.Equal(1, PlayerPrefsKey.GetCurrentFoodNum("Chocolatecake"));
-        Assert.Equal(5, PlayerPrefsKey.GetGameCoins());
-        Assert.Equal(2, shop.snap_food_list.Count);
+        Assert.Equal(0, PlayerPrefsKey.GetGameCoins());
+        Assert.Equal(3, shop.snap_food_list.Count);
 
         shop.ButtonExit();
         Assert.True(shop.panelshop.activeSelf);
@@ -105,6 +108,7 @@ public class FeedingTests
         Host.Step();
         Assert.False(shop.gameObject.activeSelf);
         Assert.True(hud._game_obj.activeSelf);
+        Assert.Equal("0", hud.labelcoin.text);
         Assert.Empty(shop.snap_food_list);
         Assert.False(clone);
     }
@@ -166,19 +170,19 @@ public class FeedingTests
         Assert.Same(mouth.productfoods[0].transform, cake.transform.parent);
         Assert.Equal(1, PlayerPrefsKey.GetCurrentFoodNum("Cake"));
 
-        // The reaching pet takes up the last food spawned; it is eaten about a second later.
+        // The reaching pet takes up the tapped food only; it is eaten about a second later.
         TestHost.Fresh();
         mouth = Kitchen(PlayerAniController.PlayerType.Monkey);
-        GameObject last = SlotFood(mouth, 2);
-        Tap(last);
+        GameObject first = SlotFood(mouth, 0);
+        Tap(first);
         Host.Run(0.2f);
-        Assert.NotNull(last.transform.parent.GetComponent<RootMotion.FinalIK.InteractionSystem>());
+        Assert.NotNull(first.transform.parent.GetComponent<RootMotion.FinalIK.InteractionSystem>());
         Assert.Equal(50f, PlayerPrefsKey.GetStateHungerData());
         Host.Run(1f);
-        Assert.False(last);
+        Assert.False(first);
         Assert.Equal(55f, PlayerPrefsKey.GetStateHungerData());
-        Assert.Equal(0, PlayerPrefsKey.GetCurrentFoodNum("Burrito"));
-        Assert.Equal(1, PlayerPrefsKey.GetCurrentFoodNum("Cake"));
+        Assert.Equal(1, PlayerPrefsKey.GetCurrentFoodNum("Burrito"));
+        Assert.Equal(0, PlayerPrefsKey.GetCurrentFoodNum("Cake"));
     }
 
     [Fact]

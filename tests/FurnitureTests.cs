@@ -81,6 +81,7 @@ public class FurnitureTests
         info.Buttonback();
         Assert.False(info._game_obj.activeSelf);
         Assert.True(hud._game_obj.activeSelf);
+        Assert.Equal("30", hud.labelcoin.text);
 
         hud.ButtonDress();
         Assert.Equal(PlayerStateManager.Room.DressRoom, PlayerStateManager.instance.GetCurrentRoom());

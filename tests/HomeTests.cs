@@ -149,7 +149,7 @@ public class HomeTests
         level.ButtonShowLevelInfo(level.buttonlevel[4].transform.FindChild("Label").GetComponent<UILabel>());
         Assert.True(hud.UpGrade.gameObject.activeSelf);
         Assert.Equal("5", hud.UpGrade._currentLevel.text);
-        Assert.Equal("+250", hud.UpGrade._currentLevelReward.text);
+        Assert.Equal("+200", hud.UpGrade._currentLevelReward.text);
         Assert.Equal("Locked", hud.UpGrade._currentlock.text);
         Assert.Equal(100, PlayerPrefsKey.GetGameCoins());
 

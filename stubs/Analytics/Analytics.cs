@@ -1,4 +1,4 @@
-// Stand-in for the Flurry analytics plugin: no analytics server here; it keeps the log level and the session keys it was started with.
+// Stand-in for the Flurry analytics plugin: no analytics server here; it keeps the log level, that a session started, and its Android key.
 using UnityEngine;
 
 namespace Analytics

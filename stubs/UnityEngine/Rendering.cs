@@ -40,14 +40,19 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
+        // An RGB24 texture has no alpha: its pixels read as opaque.
+        readonly bool opaque;
+
         public Texture2D(int width, int height) { Resize(width, height); }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap) { Resize(width, height); }
+        public Texture2D(int width, int height, TextureFormat format, bool mipmap) { Resize(width, height); opaque = format == TextureFormat.RGB24; }
 
         // Reads a block of RenderTexture.active into this texture at (destX, destY).
         public void ReadPixels(Rect source, int destX, int destY)
         {
             if (RenderTexture.active != null)
                 CopyFrom(RenderTexture.active, (int)source.x, (int)source.y, (int)source.width, (int)source.height, destX, destY);
+            if (opaque)
+                for (int i = 3; i < data.Length; i += 4) data[i] = 255;
         }
 
         public byte[] EncodeToPNG()
