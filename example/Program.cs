@@ -107,6 +107,9 @@ public static class Program
             case "wait":
                 Host.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
                 return;
+            case "type":
+                Find(words[1]).GetComponent<UILabel>().text = string.Join(" ", words.Skip(2));
+                break;
             case "show":
                 Show(Find(words[1]));
                 break;

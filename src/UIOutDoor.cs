@@ -132,7 +132,7 @@ public class UIOutDoor :MonoBehaviour
             {
                 HideExitPanel();
             }
-            else if (UIHUD.instance.LoadName.gameObject.activeSelf)
+            else if (UIHUD.instance.LoadName._game_obj.activeInHierarchy)
             {
                 UIHUD.instance.LoadName._Hide();
             }

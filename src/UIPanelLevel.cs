@@ -144,6 +144,7 @@ public class UIPanelLevel : MonoBehaviour
         if (buttonhide && buttonhide.activeSelf)
         {
             UIHUD.instance.LoadName.gameObject.SetActive(true);
+            UIHUD.instance.LoadName._Show();
         }
         else
         {

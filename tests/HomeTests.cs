@@ -163,7 +163,8 @@ public class HomeTests
     public void Job09_TheNamingPanelOpensOnFirstLaunchOnlyAndSavesTheName()
     {
         TestHost.Fresh();
-        TestHost.Home();
+        UIPanelLevel.is_on = false;
+        UIHUD hud = TestHost.Home();
         UIPanelLoadName naming = UIPanelLoadName.instance;
         Assert.True(naming._game_obj.activeInHierarchy);
         Assert.Equal("Puppy", naming.input_text.text);
@@ -172,9 +173,18 @@ public class HomeTests
         Assert.Equal("Rex", PlayerPrefsKey.GetGamePetNameData());
         Assert.False(naming.gameObject.activeSelf);
 
-        TestHost.Home();
+        hud = TestHost.Home();
         naming = UIPanelLoadName.instance;
         Assert.False(naming._game_obj.activeInHierarchy);
+        Host.PressKey(KeyCode.Escape);
+        Host.Step();
+        Assert.True(UIOutDoor.instance.ExitPanel.activeSelf);
+        UIOutDoor.instance.HideExitPanel();
+        hud.ButtonLevelShow();
+        hud.panellevel.ShowMiddlePanle();
+        hud.panellevel.ShowMiddlePanle();
+        Assert.True(naming._game_obj.activeInHierarchy);
+        Assert.Equal("Rex", naming.input_text.text);
         naming.input_text.text = "Max";
         naming.InputTextEnd();
         Assert.Equal("Max", PlayerPrefsKey.GetGamePetNameData());
