@@ -127,11 +127,12 @@ public class PetTests
         Transform monkey = player.Find("Pet(Clone)");
         Assert.Equal(new Vector3(1, 2, 3), monkey.localPosition);
         Assert.Equal(PlayerAniController.PlayerType.Monkey, PlayerPrefsKey.GetPlayerType());
-        // The new panel drives the new pet, and the back key opens its exit panel.
+        // The new panel drives the new pet, and the back key opens its exit panel once the first
+        // launch's naming panel is confirmed.
+        UIHUD.instance.LoadName.SureName();
         PlayerAniController pet = monkey.GetComponentInChildren<PlayerAniController>();
         UIOutDoor.instance.ClickPlayerAni("Item2");
         Assert.Equal(RepeatStateMachine.AnimalsStates.PlayAction, pet.repeatSet.currentState);
-        UIHUD.instance.LoadName.gameObject.SetActive(false);
         Host.PressKey(KeyCode.Escape);
         Host.Step();
         Assert.True(UIOutDoor.instance.ExitPanel.activeSelf);
