@@ -16,10 +16,7 @@ public static class HomeScene
 
     public static void Build()
     {
-        if (!MobileAdsManager.main)
-        {
-            Go("MobileAdsManager").AddComponent<MobileAdsManager>();
-        }
+        AdsHub();
         Add<PlayerStateManager>("PlayerState");
         SoundsManager sounds = Add<SoundsManager>("SoundsManager");
         sounds.AudioSet = sounds.gameObject.AddComponent<AudioSource>();
@@ -141,13 +138,14 @@ public static class HomeScene
         select.SelectPanel = Go("SelectPanel", select.transform, false);
         PlayerAniController.PlayerType[] pets = { PlayerAniController.PlayerType.Puppy, PlayerAniController.PlayerType.Monkey };
         select.PetsControl = new GameObject[pets.Length];
+        GameObject outdoorPanel = Host.Prefab(() => OutDoorUI(null).gameObject);
         select.AnimalUI = new GameObject[pets.Length];
         for (int i = 0; i < pets.Length; i++)
         {
             PlayerAniController.PlayerType type = pets[i];
             Label(i.ToString(), select.SelectPanel.transform, type.ToString());
             select.PetsControl[i] = Host.Prefab(() => OutdoorPet(null, type).transform.parent.gameObject);
-            select.AnimalUI[i] = Host.Prefab(() => OutDoorUI(null).gameObject);
+            select.AnimalUI[i] = outdoorPanel;
         }
         select.CurrentUI = outdoorUI.gameObject;
         select.CurrentAnimals = pet.transform.parent.gameObject;

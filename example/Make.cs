@@ -16,6 +16,17 @@ public static class Make
         return go;
     }
 
+    /// <summary>
+    /// The ads hub, kept across scenes: made by the first scene that finds none.
+    /// </summary>
+    public static void AdsHub()
+    {
+        if (!MobileAdsManager.main)
+        {
+            Go("MobileAdsManager").AddComponent<MobileAdsManager>();
+        }
+    }
+
     public static T Add<T>(string name, Transform parent = null, bool active = true) where T : Component
     {
         return Go(name, parent, active).AddComponent<T>();

@@ -15,10 +15,7 @@ public static class StartScenes
     /// </summary>
     public static void Start()
     {
-        if (!MobileAdsManager.main)
-        {
-            Go("MobileAdsManager").AddComponent<MobileAdsManager>();
-        }
+        AdsHub();
         StartScreen start = Add<StartScreen>("StartScreen");
         start.FirstLevel = LoadingSceneManager.LoadingScreenSceneName;
         BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;

@@ -8,10 +8,7 @@ public class LoadingTests
     /// <summary>The ad hub kept from an earlier scene, then the program's loading screen opened for "GameScene".</summary>
     static LoadingSceneManager OpenLoadingScreen()
     {
-        if (MobileAdsManager.main == null)
-        {
-            Make.Go("MobileAdsManager").AddComponent<MobileAdsManager>();
-        }
+        Make.AdsHub();
         Host.Scenes[LoadingSceneManager.LoadingScreenSceneName] = StartScenes.Loading;
         LoadingSceneManager.LoadScene("GameScene");
         Host.Step();
