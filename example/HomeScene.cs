@@ -30,8 +30,6 @@ public static class HomeScene
         Transform outdoorCamera = RoomCamera("CameraOutDoor", outdoor).transform;
         Transform player = Go("Player", outdoorCamera).transform;
         PlayerAniController pet = OutdoorPet(player, PetType);
-        Add<ParticleSystem>("Tornado", player);
-        Props(outdoor);
 
         Transform living = Go("LivingRoom").transform;
         Pet(RoomCamera("CameraLivingRoom", living).transform);
@@ -95,7 +93,11 @@ public static class HomeScene
         PlayerSleepReaction sleep = ScriptableObject.CreateInstance<PlayerSleepReaction>();
         sleep.CurrentType = (PlayerSleepReaction.PlayerType)PetType;
         sleep.PlayerAni = sleeper.GetComponent<Animator>();
-        sleep.skinnedmeshrender = sleeper.GetComponentInChildren<SkinnedMeshRenderer>();
+        if (PetType != PlayerAniController.PlayerType.HuskyDog)
+        {
+            // The husky's reaction finds both of its bodies itself.
+            sleep.skinnedmeshrender = sleeper.GetComponentInChildren<SkinnedMeshRenderer>();
+        }
         sleep.hidebg = hidebg;
         sleep.zzzz = zzzz;
         ClickTrigger sleepButton = hud._buttonsleep.AddComponent<ClickTrigger>();
@@ -144,11 +146,11 @@ public static class HomeScene
         {
             PlayerAniController.PlayerType type = pets[i];
             Label(i.ToString(), select.SelectPanel.transform, type.ToString());
-            select.PetsControl[i] = Host.Prefab(() => OutdoorPet(null, type).transform.parent.gameObject);
+            select.PetsControl[i] = Host.Prefab(() => OutdoorPet(null, type).transform.parent.parent.gameObject);
             select.AnimalUI[i] = outdoorPanel;
         }
         select.CurrentUI = outdoorUI.gameObject;
-        select.CurrentAnimals = pet.transform.parent.gameObject;
+        select.CurrentAnimals = pet.transform.parent.parent.gameObject;
         select.PetParent = player;
 
         UILivingRoom livingUI = Add<UILivingRoom>("UILivingRoom");
@@ -158,8 +160,9 @@ public static class HomeScene
     }
 
     /// <summary>
-    /// The outdoor panel: the pet's action buttons, the rewarded unlocks, the rate and exit panels.
-    /// A template's panel has no pet: it finds the one it is made beside.
+    /// The outdoor panel: the pet's action buttons, the rewarded unlocks, the rate and exit panels,
+    /// and the props that follow the pet's actions. A template's panel has no pet: it and its
+    /// parts find the one it is made beside.
     /// </summary>
     static UIOutDoor OutDoorUI(PlayerAniController pet)
     {
@@ -182,11 +185,16 @@ public static class HomeScene
         dragUnlock.TouchGuide = Go("TouchGuide", dragUnlock.transform);
         outdoorUI.RatePanel = Go("RatePanel", outdoorUI.transform, false);
         outdoorUI.ExitPanel = Go("ExitPanel", outdoorUI.transform, false);
+        Transform props = Go("Props", outdoorUI.transform).transform;
+        Add<MoveItems>("Umbrella", props).ChildItem = Go("Item", props, false);
+        Add<MoveRain>("Rain", props).ChildItem = Go("Drops", props, false);
+        Add<MoveMirror>("Mirror", props).ChildItem = Go("Glass", props, false);
         return outdoorUI;
     }
 
     /// <summary>
-    /// Room camera / Player / Pet / the pet itself, with its animator, sound and two skinned parts.
+    /// Room camera / Player / Pet / the pet itself, with its animator, sound and two skinned parts;
+    /// the husky's second dog stands beside it with its own.
     /// </summary>
     static PlayerAniController Pet(Transform camera)
     {
@@ -204,31 +212,29 @@ public static class HomeScene
         pet.repeatSet = pet.gameObject.AddComponent<RepeatStateMachine>();
         Add<SkinnedMeshRenderer>("Body", pet.transform);
         Add<SkinnedMeshRenderer>("Head", pet.transform);
+        if (type == PlayerAniController.PlayerType.HuskyDog)
+        {
+            Transform second = Add<Animator>("Puppy_Model2", model).transform;
+            Add<SkinnedMeshRenderer>("Body", second);
+            Add<SkinnedMeshRenderer>("Head", second);
+        }
         return pet;
     }
 
     /// <summary>
-    /// The outdoor pet: its ball, and the layer, box and drag that the drag unlock works with.
+    /// The outdoor pet, in a holder with its own tornado: its ball, and the layer, box and drag
+    /// that the drag unlock works with.
     /// </summary>
     static PlayerAniController OutdoorPet(Transform player, PlayerAniController.PlayerType type)
     {
-        PlayerAniController pet = Pet(player, type);
+        Transform animals = Go("Animals", player).transform;
+        Add<ParticleSystem>("Tornado", animals);
+        PlayerAniController pet = Pet(animals, type);
         pet.ball = Go("Ball", pet.transform.parent).transform;
         pet.gameObject.layer = LayerMask.NameToLayer("PlayerAni");
         Box(pet.gameObject, new Vector3(2, 2, 2));
         pet.gameObject.AddComponent<DragPlayerAni>().enabled = false;
         return pet;
-    }
-
-    /// <summary>
-    /// The outdoor props that follow the pet's actions.
-    /// </summary>
-    static void Props(Transform outdoor)
-    {
-        Transform props = Go("Props", outdoor).transform;
-        Add<MoveItems>("Umbrella", props).ChildItem = Go("Item", props, false);
-        Add<MoveRain>("Rain", props).ChildItem = Go("Drops", props, false);
-        Add<MoveMirror>("Mirror", props).ChildItem = Go("Glass", props, false);
     }
 
     static T Unlock<T>(string name, Transform parent) where T : Component
@@ -464,6 +470,7 @@ public static class HomeScene
         }
         GameObject button = Add<UIButton>("FunitureButton(" + name + ")", panel.transform).gameObject;
         ClickTrigger tap = button.AddComponent<ClickTrigger>();
-        return tap.playreactioncollection = Reactions(button, reaction);
+        // The collection stands in its room, so the saved choice is shown as the scene starts.
+        return tap.playreactioncollection = Reactions(Go("Furniture(" + name + ")", room.root), reaction);
     }
 }

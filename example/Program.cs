@@ -41,7 +41,16 @@ public static class Program
             {
                 break;
             }
-            Run(() => Command(words), before);
+            Run(() =>
+            {
+                string scene = SceneManager.GetActiveScene().name;
+                Command(words);
+                // A scene loaded at the end of a frame starts before the next input, as in the engine.
+                if (SceneManager.GetActiveScene().name != scene)
+                {
+                    Host.Step();
+                }
+            }, before);
         }
         PlayerPrefs.Save();
     }

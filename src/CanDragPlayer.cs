@@ -70,6 +70,9 @@ public class CanDragPlayer : MonoBehaviour
         // path.
         UICamera = GameObject.Find("UI Root(Player State)/Camera").GetComponent<Camera>();
         UIEventListener.Get(Button).onPress = ButtonPress;
+        // A panel made from a template drags the pet it was made beside.
+        if (DragPlayerSet == null)
+            DragPlayerSet = FindObjectOfType<DragPlayerAni>();
 	}
 
     void ButtonPress(GameObject Button, bool state)

@@ -69,7 +69,11 @@ public class FurnitureTests
         Assert.False(info.panelfurniture.activeSelf);
         Assert.True(Shown("LivingRoom", "Sofa2"));
 
-        info.Buttonback();
+        // A later launch shows the saved choice as the scene starts.
+        hud = TestHost.Home();
+        Assert.True(Shown("LivingRoom", "Sofa2"));
+        Assert.False(Shown("LivingRoom", "Sofa1"));
+        hud.OpenLivingRoomScene();
         info = OpenPicker(hud, "Sofa");
         Assert.Equal("LivingRoomSofa2", info.label_name.text);
         info.ButtonLeft();

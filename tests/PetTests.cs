@@ -32,7 +32,7 @@ public class PetTests
         TestHost.Fresh();
         TestHost.Home();
         PlayerAniController pet = UIOutDoor.instance.playerSet;
-        Transform props = GameObject.Find("OutDoor/Props").transform;
+        Transform props = GameObject.Find("UIOutDoor/Props").transform;
         GameObject umbrella = props.Find("Item").gameObject, drops = props.Find("Drops").gameObject;
         Transform mirror = props.Find("Mirror");
 
@@ -114,7 +114,7 @@ public class PetTests
     {
         TestHost.Fresh();
         TestHost.Home();
-        Transform first = UIOutDoor.instance.playerSet.transform.parent;
+        Transform first = UIOutDoor.instance.playerSet.transform.parent.parent;
         Transform player = first.parent;
         first.localPosition = new Vector3(1, 2, 3);
         SelectPlayer select = Object.FindObjectOfType<SelectPlayer>();
@@ -124,15 +124,23 @@ public class PetTests
         Host.Step();
         Assert.False(select.SelectPanel.activeSelf);
         Assert.True(first == null);
-        Transform monkey = player.Find("Pet(Clone)");
+        Transform monkey = player.Find("Animals(Clone)");
         Assert.Equal(new Vector3(1, 2, 3), monkey.localPosition);
         Assert.Equal(PlayerAniController.PlayerType.Monkey, PlayerPrefsKey.GetPlayerType());
-        // The new panel drives the new pet, and the back key opens its exit panel once the first
-        // launch's naming panel is confirmed.
+        // The new panel drives the new pet: its drag, its actions and their props; the back key
+        // opens its exit panel once the first launch's naming panel is confirmed.
         UIHUD.instance.LoadName.SureName();
         PlayerAniController pet = monkey.GetComponentInChildren<PlayerAniController>();
-        UIOutDoor.instance.ClickPlayerAni("Item2");
+        CanDragPlayer drag = GameObject.Find("UIOutDoor(Clone)/Panel_Common/DragUnlock").GetComponent<CanDragPlayer>();
+        Host.Pointer = Camera.main.WorldToScreenPoint(pet.transform.position);
+        drag.Button.SendMessage("OnPress", true);
+        Host.Step();
+        Assert.True(pet.GetComponent<DragPlayerAni>().enabled);
+        drag.Button.SendMessage("OnPress", false);
+        Assert.False(pet.GetComponent<DragPlayerAni>().enabled);
+        UIOutDoor.instance.ClickPlayerAni("Item4");
         Assert.Equal(RepeatStateMachine.AnimalsStates.PlayAction, pet.repeatSet.currentState);
+        Assert.NotNull(GameObject.Find("UIOutDoor(Clone)/Props/Item"));
         Host.PressKey(KeyCode.Escape);
         Host.Step();
         Assert.True(UIOutDoor.instance.ExitPanel.activeSelf);

@@ -11,7 +11,7 @@ namespace UnityEngine
         internal readonly List<Transform> kids = new List<Transform>();
 
         public Transform parent { get { return par; } set { SetParent(value, true); } }
-        internal Transform root { get { Transform t = this; while ((object)t.par != null) t = t.par; return t; } }
+        public Transform root { get { Transform t = this; while ((object)t.par != null) t = t.par; return t; } }
         public int childCount { get { return kids.Count; } }
         public Transform GetChild(int index) { return kids[index]; }
 
