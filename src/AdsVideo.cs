@@ -27,7 +27,7 @@ public class AdsVideo : MonoBehaviour
                 ChildBox.SetActive(true);
                 SetAni();
             }
-            else
+            else if (!Advertisement.IsReady("rewardedVideo"))
             {
                 ChildBox.SetActive(false);
                 LoadNumber = 0;

@@ -135,7 +135,10 @@ public class Bubble : MonoBehaviour
         Color91 = 91, Color92 = 92, Color93 = 93, Color94 = 94, Color95 = 95, Color96 = 96, Color97 = 97, Color98 = 98,Color99 = 99,
     }
     //泡泡类型
-    public Type type { get; set; }
+    // Setting the type sets its level again, so a pooled bubble given a new type starts at that
+    // type's level.
+    Type _type;
+    public Type type { get { return _type; } set { _type = value; initLevel(); } }
 
     /// <summary>
     /// Codes from 101 to 200 fold to their last two digits: "105" gives Color5 and "200" gives

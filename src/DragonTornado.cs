@@ -112,6 +112,11 @@ public class DragonTornado : MonoBehaviour
         playerControl.MoveComplete += HandleMoveComplete;
     }
 
+    void OnDestroy()
+    {
+        playerControl.MoveComplete -= HandleMoveComplete;
+    }
+
     void HandleMoveComplete(object sender, int e)
     {
         // Any completed move other than -1 interrupts a running tornado.

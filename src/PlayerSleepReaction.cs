@@ -64,8 +64,7 @@ public class PlayerSleepReaction : PlayerReaction
 		{
             if (audiosource)
             {
-                audiosource.clip = _clip;
-                audiosource.Play();
+                audiosource.PlayOneShot(_clip);
             }
         }
         PlayerSleepChange();

@@ -38,8 +38,7 @@ public class Pot : MonoBehaviour
     {
         controller = GameObject.Find("Controller");
         bullemanage = controller.GetComponent<BubbleManager>();
-        // Default target scale, equal to the Ball54 value. Ball53 copies use whatever scaleSet
-        // holds at that moment.
+        // Default target scale, equal to the Ball54 value; Ball53 copies take it too.
         scaleSet.Set(25f, 25f, 40f);
         ballPool = PoolManager.Pools["poolBall"];
     }
@@ -207,6 +206,7 @@ public class Pot : MonoBehaviour
             col.gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
             col.gameObject.transform.Find("monsterAC").GetComponent<Collider2D>().enabled = false;
             GameObject obj = Instantiate(Resources.Load("Monsters/Ball53_move"), col.gameObject.transform.position, col.gameObject.transform.rotation) as GameObject;
+            scaleSet.Set(25f, 25f, 40f);
             Destroy(col.gameObject);
             onMoveToPoint(obj);
         }

@@ -58,6 +58,12 @@ public class ScreenShotControl : MonoBehaviour
 		// for ShareTexture.
 		this.tempBytes = texture2D.EncodeToPNG();
 		texture2D2.LoadImage(this.tempBytes);
+		// The previous capture's preview and share textures are released before they are replaced.
+		if (this.tempTexture)
+		{
+			UnityEngine.Object.Destroy(this.TextureShot.mainTexture);
+			UnityEngine.Object.Destroy(this.tempTexture);
+		}
 		this.TextureShot.mainTexture = texture2D2;
 		this.ScreenShotPanel.SetActive(true);
 		this.tempTexture = texture2D;

@@ -73,7 +73,8 @@ public class SelectPlayer : MonoBehaviour {
                 
                 // DestroyImmediate removes the old pet before the next FindObjectOfType-style
                 // lookups could see it in the same frame.
-                if(CurrentUI)
+                // The UI goes only when AnimalUI has one to put in its place.
+                if(CurrentUI && AnimalUI.Length != 0)
                     DestroyImmediate(CurrentUI);
                 if(CurrentAnimals)
                     DestroyImmediate(CurrentAnimals);

@@ -20,6 +20,11 @@ public class SetDownLoadState : MonoBehaviour {
 
     void OnPackageCheckResult(AN_PackageCheckResult res)
     {
+        // Results of other checks reach every subscriber; only this icon's package is taken.
+        if (res.packageName != PackageName)
+        {
+            return;
+        }
         if (res.IsSucceeded)
         {            
             DownLoadSprite.SetActive(false);
@@ -32,5 +37,11 @@ public class SetDownLoadState : MonoBehaviour {
         // Unsubscribe after the first result, whether or not it succeeded.
         AndroidNativeUtility.OnPackageCheckResult -= OnPackageCheckResult;
         GamesSet.SetDownloadState();
+    }
+
+    void OnDestroy()
+    {
+        // A check still waiting when the screen closes no longer reaches this icon.
+        AndroidNativeUtility.OnPackageCheckResult -= OnPackageCheckResult;
     }
 }

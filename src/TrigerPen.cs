@@ -26,7 +26,7 @@ public class TrigerPen : MonoBehaviour
     {
         controller = GameObject.Find("Controller");
         bullemanage = controller.GetComponent<BubbleManager>();
-        // Default target scale. Ball53 copies use whatever scaleSet holds when their move starts.
+        // Default target scale; Ball53 copies take it too.
         scaleSet.Set(25f, 25f, 40f);
     }
 
@@ -67,8 +67,8 @@ public class TrigerPen : MonoBehaviour
                 if (col.gameObject.name.Contains("Ball54"))
                 {
                     tag = 1;
-                    // The target scale is set at collision time and read when the move starts 0.2
-                    // s later. Ball59 gives 6,6,6 and Ball60 gives 7,7,7.
+                    // The target scale is set again as the copy is made 0.2 s later, so a later
+                    // hit doesn't change it. Ball59 gives 6,6,6 and Ball60 gives 7,7,7.
                     scaleSet.Set(25f, 25f, 40f);
                 }
                 else if (col.gameObject.name.Contains("Ball59"))
@@ -109,15 +109,18 @@ public class TrigerPen : MonoBehaviour
             if (tag == 1)
             {
                 obj = Instantiate(Resources.Load("Monsters/Ball54_move"), col.gameObject.transform.position, col.gameObject.transform.rotation) as GameObject;
+                scaleSet.Set(25f, 25f, 40f);
             }
             else if (tag == 2)
             {
                 obj = Instantiate(Resources.Load("Monsters/Ball59_move"), col.gameObject.transform.position, col.gameObject.transform.rotation) as GameObject;
+                scaleSet.Set(6f, 6f, 6f);
 
             }
             else if (tag == 3)
             {
                 obj = Instantiate(Resources.Load("Monsters/Ball60_move"), col.gameObject.transform.position, col.gameObject.transform.rotation) as GameObject;
+                scaleSet.Set(7f, 7f, 7f);
 
             }
             // The original is only destroyed once a copy exists.
@@ -137,6 +140,7 @@ public class TrigerPen : MonoBehaviour
             col.gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
             col.gameObject.transform.Find("monsterAC").GetComponent<Collider2D>().enabled = false;
             GameObject obj = Instantiate(Resources.Load("Monsters/Ball53_move"), col.gameObject.transform.position, col.gameObject.transform.rotation) as GameObject;
+            scaleSet.Set(25f, 25f, 40f);
             Destroy(col.gameObject);
             onMoveToPoint(obj);
         }

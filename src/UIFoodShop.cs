@@ -294,7 +294,7 @@ public class UIFoodShop : MonoBehaviour {
         if (_move_tag == 1)
         {
             foodlist[current_panel_tag].SetActive(true);
-            foodlist[current_panel_tag].transform.position = new Vector3(5, 0, 0);
+            foodlist[current_panel_tag].transform.localPosition = new Vector3(-5, 0, 0);
             foodlist[current_panel_tag].transform.DOLocalMoveX(0, 0.4f);
 
 

@@ -166,12 +166,13 @@ public class UIGames : MonoBehaviour
 
     /// <summary>
     /// The argument is an index into GamesList, so it must parse as an int within
-    /// 0..GamesList.Length-1. The handler is subscribed for one check and removes itself when the
-    /// result arrives.
+    /// 0..GamesList.Length-1. The handler is subscribed once for a check, removes itself when the
+    /// result arrives, and is removed when the screen closes.
     /// </summary>
     public void OpenGameLink(string indexSet)
     {
         int indexSetNum = int.Parse(indexSet);
+        AndroidNativeUtility.OnPackageCheckResult -= OnPackageCheckResult;
         AndroidNativeUtility.OnPackageCheckResult += OnPackageCheckResult;
 
         AndroidNativeUtility.Instance.CheckIsPackageInstalled(GamesList[indexSetNum]);
@@ -184,6 +185,7 @@ public class UIGames : MonoBehaviour
     public void OpenGameLinkInstall(string indexSet)
     {
         int indexSetNum = int.Parse(indexSet);
+        AndroidNativeUtility.OnPackageCheckResult -= OnPackageCheckResultInstall;
         AndroidNativeUtility.OnPackageCheckResult += OnPackageCheckResultInstall;
 
         AndroidNativeUtility.Instance.CheckIsPackageInstalled(GamesList[indexSetNum]);
@@ -307,6 +309,8 @@ public class UIGames : MonoBehaviour
         {
             MobileAdsManager.main.HideBannerAds();
         }
+        AndroidNativeUtility.OnPackageCheckResult -= OnPackageCheckResult;
+        AndroidNativeUtility.OnPackageCheckResult -= OnPackageCheckResultInstall;
     }
     #endregion
 

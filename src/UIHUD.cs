@@ -216,7 +216,7 @@ public class UIHUD : MonoBehaviour
         else
         {
             ChangeValue(_button.FindChild("SpriteProgress"), _button.FindChild("SpriteProgress").GetComponent<UISprite>().fillAmount, _value / 100f);
-            ChangeValue(_button.FindChild("SpriteProgress1"), _button.FindChild("SpriteProgress1").GetComponent<UISprite>().fillAmount + 0.02f, _value / 100 + 0.02f,true);
+            ChangeValue(_button.FindChild("SpriteProgress1"), _button.FindChild("SpriteProgress1").GetComponent<UISprite>().fillAmount, _value / 100 + 0.02f,true);
         }
     }
 
@@ -255,13 +255,18 @@ public class UIHUD : MonoBehaviour
         _label.alpha = 1f;
         UISprite _sprite = _button.GetComponent<UISprite>();
         // Redraws the percentage every 0.2 seconds and stops only when the fill equals the target
-        // exactly. It then waits 0.5 seconds before fading the label out.
+        // exactly. It then waits 0.5 seconds before fading the label out. A later change of the same
+        // bar retargets its tween and takes the label over, so this one ends.
         while (true)
         {
             _label.text = (int)(_sprite.fillAmount * 100f) + "%";
             if (_sprite.fillAmount == _next_value)
             {
                 break;
+            }
+            if (_button.GetComponent<TweenFill>().to != _next_value)
+            {
+                yield break;
             }
             yield return waitsecond ;
         }
@@ -530,6 +535,7 @@ public class UIHUD : MonoBehaviour
         if (_panelshop.activeSelf)
         {
             ButtonShopHide();
+            return;
         }
         else
         {

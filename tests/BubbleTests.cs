@@ -105,7 +105,9 @@ public class BubbleTests
         GameObject prefab = Prefab("ball", typeof(Bubble));
         prefab.tag = "poolBall";
         Bubble ball = pool.Spawn(prefab).GetComponent<Bubble>();
+        ball.type = Bubble.Type.Color38;
         Host.Step();
+        Assert.Equal(2, ball.current_level);
         ball.StartCoroutine(ball.ShooterBall(0.1f));
         Host.Run(0.2f);
         Assert.Equal(60f, ball.GetComponent<Rigidbody2D>().gravityScale);
@@ -122,6 +124,8 @@ public class BubbleTests
         Assert.NotNull(GameObject.Find("Boom(Clone)"));
         Assert.NotNull(Object.FindObjectOfType<AudioManager>().GetComponent<AudioSource>());
         Assert.Same(ball.transform, pool.Spawn(prefab));
+        ball.type = Bubble.Type.Color1;
+        Assert.Equal(1, ball.current_level);
     }
 
     [Fact]

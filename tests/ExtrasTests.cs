@@ -53,8 +53,11 @@ public class ExtrasTests
         byte[] png = File.ReadAllBytes(Assert.Single(files));
         Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, png[..4]);
 
+        Texture first = shot.TextureShot.mainTexture;
         shot.CaptureRenderTexture();
         shot.CloseScreenShot();
+        Host.Step();
+        Assert.True(first == null);
         Assert.False(shot.ScreenShotPanel.activeSelf);
         Assert.Equal(1f, Time.timeScale);
         shot.ShareTexture();

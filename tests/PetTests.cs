@@ -150,6 +150,14 @@ public class PetTests
         select.ChangePets("5");
         Assert.False(select.SelectPanel.activeSelf);
         Assert.Same(pet, Object.FindObjectOfType<PlayerAniController>());
+
+        // With no panel templates, the pet changes and its panel stays.
+        GameObject panel = select.CurrentUI;
+        select.AnimalUI = new GameObject[0];
+        select.ChangePets("0");
+        Host.Step();
+        Assert.True(panel != null);
+        Assert.Equal(PlayerAniController.PlayerType.Puppy, PlayerPrefsKey.GetPlayerType());
     }
 
     [Fact]
