@@ -23,50 +23,49 @@ public class ScreenShotControl : MonoBehaviour
 		}
 		this.IsTakeShot = true;
 		Time.timeScale = 0f;
-		string text = this.checkSaveDirectory();
-		string path = text + this.getFileName(0);
+		string path = this.checkSaveDirectory() + this.getFileName(0);
 		// Size is the camera pixels times renderSizeMultiplier, truncated. For example, 1080 x
 		// 1920 at 0.5 gives 540 x 960.
-		int num = (int)((float)this.CurrentCamera.pixelWidth * this.renderSizeMultiplier);
-		int num2 = (int)((float)this.CurrentCamera.pixelHeight * this.renderSizeMultiplier);
-		RenderTexture renderTexture = new RenderTexture(num, num2, 24);
+		int width = (int)(this.CurrentCamera.pixelWidth * this.renderSizeMultiplier);
+		int height = (int)(this.CurrentCamera.pixelHeight * this.renderSizeMultiplier);
+		RenderTexture renderTexture = new RenderTexture(width, height, 24);
 		this.CurrentCamera.targetTexture = renderTexture;
-		Texture2D texture2D;
+		Texture2D capture;
 		try
 		{
-			texture2D = new Texture2D(num, num2, TextureFormat.RGB24, false);
+			capture = new Texture2D(width, height, TextureFormat.RGB24, false);
 		}
 		catch
 		{
 			// If the texture cannot be allocated, capture falls back to 240 x 400; ReadPixels then
 			// reads only that corner of the larger render texture.
-			num = 240;
-			num2 = 400;
-			texture2D = new Texture2D(240, 400, TextureFormat.RGB24, false);
+			width = 240;
+			height = 400;
+			capture = new Texture2D(240, 400, TextureFormat.RGB24, false);
 		}
 		this.CurrentCamera.Render();
 		RenderTexture.active = renderTexture;
-		texture2D.ReadPixels(new Rect(0f, 0f, (float)num, (float)num2), 0, 0);
+		capture.ReadPixels(new Rect(0f, 0f, width, height), 0, 0);
 		// The camera target and the active texture are reset before destroying the render texture,
 		// so nothing keeps referencing it.
 		this.CurrentCamera.targetTexture = null;
 		RenderTexture.active = null;
 		UnityEngine.Object.DestroyImmediate(renderTexture);
 		this.tempPath = path;
-		Texture2D texture2D2 = new Texture2D(num, num2);
+		Texture2D preview = new Texture2D(width, height);
 		// The PNG bytes are kept for SaveScreenShot, whatever fileType says. tempTexture is kept
 		// for ShareTexture.
-		this.tempBytes = texture2D.EncodeToPNG();
-		texture2D2.LoadImage(this.tempBytes);
+		this.tempBytes = capture.EncodeToPNG();
+		preview.LoadImage(this.tempBytes);
 		// The previous capture's preview and share textures are released before they are replaced.
 		if (this.tempTexture)
 		{
 			UnityEngine.Object.Destroy(this.TextureShot.mainTexture);
 			UnityEngine.Object.Destroy(this.tempTexture);
 		}
-		this.TextureShot.mainTexture = texture2D2;
+		this.TextureShot.mainTexture = preview;
 		this.ScreenShotPanel.SetActive(true);
-		this.tempTexture = texture2D;
+		this.tempTexture = capture;
 		this.IsTakeShot = false;
 	}
 
@@ -119,73 +118,69 @@ public class ScreenShotControl : MonoBehaviour
 	private string checkSaveDirectory()
 	{
 		// Uses ScreenShotPath.persistentDataPath, not getSaveDirectory.
-		string text = ScreenShotPath.persistentDataPath;
-		if (!Directory.Exists(text))
+		string directory = ScreenShotPath.persistentDataPath;
+		if (!Directory.Exists(directory))
 		{
-			Directory.CreateDirectory(text);
+			Directory.CreateDirectory(directory);
 		}
-		return text;
+		return directory;
 	}
 
 	public string getSaveDirectory()
 	{
-		string text = (!(this.customDirectory != string.Empty)) ? "Screenshots" : this.customDirectory;
+		string folder = (this.customDirectory == string.Empty) ? "Screenshots" : this.customDirectory;
 		if (this.applicationPath)
 		{
-			return Application.persistentDataPath + "/" + text + "/";
+			return Application.persistentDataPath + "/" + folder + "/";
 		}
-		return Directory.GetCurrentDirectory() + "/" + text + "/";
+		return Directory.GetCurrentDirectory() + "/" + folder + "/";
 	}
 
 	public string getFileName(int camID)
 	{
-		string text = string.Empty;
+		string fileName = string.Empty;
 		if (this.customName != string.Empty)
 		{
-			text += this.customName;
+			fileName += this.customName;
 		}
 		else
 		{
 			// With no custom name, the name uses the second-to-last segment of
 			// Application.dataPath.
-			string dataPath = Application.dataPath;
-			string[] array = dataPath.Split(new char[]
-			{
-				"/"[0]
-			});
-			text += array[array.Length - 2];
+			string[] segments = Application.dataPath.Split('/');
+			fileName += segments[segments.Length - 2];
 		}
 		if (this.includeCamName)
 		{
-			text += "_";
+			fileName += "_";
 			if (this.CurrentCamera == null)
 			{
-				text += "CameraName";
+				fileName += "CameraName";
 			}
 			else
 			{
-				text += this.CurrentCamera.name;
+				fileName += this.CurrentCamera.name;
 			}
 		}
 		if (this.includeDate)
 		{
-			text += "_";
-			text += DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss");
+			fileName += "_";
+			fileName += DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss");
 		}
 		if (this.includeResolution)
 		{
-			text += "_";
-			text += this.getResolution();
+			fileName += "_";
+			fileName += this.getResolution();
 		}
 		if (this.fileType == ScreenShotControl.FileType.JPG)
 		{
-			text += ".jpg";
+			fileName += ".jpg";
 		}
 		else if (this.fileType == ScreenShotControl.FileType.PNG)
 		{
-			text += ".png";
+			fileName += ".png";
 		}
-		return text;
+		return fileName;
 	}
 
 	public string getResolution()
@@ -196,21 +191,11 @@ public class ScreenShotControl : MonoBehaviour
 		}
 		if (this.captureMethod == ScreenShotControl.CaptureMethod.RenderTexture)
 		{
-			return string.Concat(new object[]
-			{
-				(int)((float)this.CurrentCamera.pixelWidth * this.renderSizeMultiplier),
-				"x",
-				(int)((float)this.CurrentCamera.pixelHeight * this.renderSizeMultiplier)
-			});
+			return (int)(this.CurrentCamera.pixelWidth * this.renderSizeMultiplier) + "x" + (int)(this.CurrentCamera.pixelHeight * this.renderSizeMultiplier);
 		}
 		// Non-render-texture methods report integer-multiplied sizes; the render-texture branch
 		// truncates float products.
-		return string.Concat(new object[]
-		{
-			this.CurrentCamera.pixelWidth * this.captureSizeMultiplier,
-			"x",
-			this.CurrentCamera.pixelHeight * this.captureSizeMultiplier
-		});
+		return this.CurrentCamera.pixelWidth * this.captureSizeMultiplier + "x" + this.CurrentCamera.pixelHeight * this.captureSizeMultiplier;
 	}
 
 	public ScreenShotControl.FileType fileType;
