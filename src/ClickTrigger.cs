@@ -15,15 +15,13 @@ public class ClickTrigger:MonoBehaviour {
 
 	public void Start() {
 		//注册事件
-		UnityEngine.Events.UnityAction<BaseEventData> callback = new UnityEngine.Events.UnityAction<BaseEventData>(Click);
 		EventTrigger.Entry entry = new EventTrigger.Entry();
 		entry.eventID = EventTriggerType.PointerClick;
-		entry.callback.AddListener(callback);
+		entry.callback.AddListener(Click);
 
-		UnityEngine.Events.UnityAction<BaseEventData> callback1 = new UnityEngine.Events.UnityAction<BaseEventData>(TouchMove);
 		EventTrigger.Entry entry1 = new EventTrigger.Entry();
 		entry1.eventID = EventTriggerType.Drag;
-		entry1.callback.AddListener(callback1);
+		entry1.callback.AddListener(TouchMove);
 		// Adds a new EventTrigger on each Start, so the object needs a collider or graphic that
 		// receives pointer events.
 		EventTrigger detect = gameObject.AddComponent<EventTrigger>();

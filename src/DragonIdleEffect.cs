@@ -23,7 +23,7 @@ public class DragonIdleEffect : MonoBehaviour
 
     public void IdleFire()
     {
-        GameObject SpawnBall = Instantiate(FireBall, FirePos.position, FirePos.rotation) as GameObject;
+        GameObject SpawnBall = Instantiate(FireBall, FirePos.position, FirePos.rotation);
         Rigidbody r = SpawnBall.GetComponent<Rigidbody>();
         // Uses the fire point's horizontal heading with this object's vertical tilt. The negated
         // impulse of 5 launches the ball opposite that direction.

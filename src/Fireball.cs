@@ -22,7 +22,7 @@ public class Fireball : MonoBehaviour
             // Destroy takes effect at the end of the frame, so transform.position is still valid
             // below.
             Destroy(gameObject);
-            GameObject e = Instantiate(explotion) as GameObject;
+            GameObject e = Instantiate(explotion);
             e.transform.position = transform.position;
             Destroy(e, 2);
         }

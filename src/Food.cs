@@ -21,7 +21,7 @@ public class Food : MonoBehaviour
 		// plus an event system to get clicks.
 		EventTrigger.Entry entry = new EventTrigger.Entry();
 		entry.eventID = EventTriggerType.PointerClick;
-		entry.callback.AddListener(new UnityEngine.Events.UnityAction<BaseEventData>(this.Click));
+		entry.callback.AddListener(this.Click);
 		EventTrigger eventTrigger = base.gameObject.AddComponent<EventTrigger>();
 		eventTrigger.triggers.Add(entry);
 	}
@@ -44,7 +44,7 @@ public class Food : MonoBehaviour
 			{
 				ShowOptions options = new ShowOptions
 				{
-					resultCallback = new Action<ShowResult>(this.HandleShowResult)
+					resultCallback = this.HandleShowResult
 				};
 				Advertisement.Show("rewardedVideo", options);
 			}

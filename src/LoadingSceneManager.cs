@@ -130,7 +130,6 @@ public class LoadingSceneManager : MonoBehaviour
 		{
 			this._asyncOperation.allowSceneActivation = true;
 		}
-		yield break;
 	}
 
 	public void EnterGame()

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class MMFade
 {
-	public static IEnumerator FadeImage(global::UI2DSprite target, float duration, Color color)
+	public static IEnumerator FadeImage(UI2DSprite target, float duration, Color color)
 	{
 		if (target == null)
 		{
@@ -31,7 +31,6 @@ public static class MMFade
 		}
 		// Snaps to the exact end color, since the last loop step is below t = 1.
 		target.color = color;
-		yield break;
 	}
 
 	public static IEnumerator FadeImage(UnityEngine.UI.Image target, float duration, Color color)
@@ -54,7 +53,6 @@ public static class MMFade
 			t += Time.deltaTime / duration;
 		}
 		target.color = color;
-		yield break;
 	}
 
 	public static IEnumerator FadeText(Text target, float duration, Color color)
@@ -77,7 +75,6 @@ public static class MMFade
 			t += Time.deltaTime / duration;
 		}
 		target.color = color;
-		yield break;
 	}
 
 	public static IEnumerator FadeSprite(SpriteRenderer target, float duration, Color color)
@@ -103,7 +100,6 @@ public static class MMFade
 		}
 		Color finalColor = new Color(color.r, color.g, color.b, Mathf.SmoothStep(alpha, color.a, t));
 		target.material.color = finalColor;
-		yield break;
 	}
 
 	public static IEnumerator FadeCanvasGroup(CanvasGroup target, float duration, float targetAlpha)
@@ -126,6 +122,5 @@ public static class MMFade
 			yield return null;
 		}
 		target.alpha = targetAlpha;
-		yield break;
 	}
 }

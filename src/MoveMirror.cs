@@ -45,7 +45,7 @@ public class MoveMirror : MonoBehaviour
 
                 // Instantiates a clone so the template ChildItem stays untouched and can be
                 // reused.
-                Mirror = Instantiate(ChildItem, ChildItem.transform.position, ChildItem.transform.rotation) as GameObject;
+                Mirror = Instantiate(ChildItem, ChildItem.transform.position, ChildItem.transform.rotation);
 
                 Mirror.transform.parent = transform;
                 Mirror.SetActive(true);

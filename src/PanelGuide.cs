@@ -55,7 +55,7 @@ public class PanelGuide : MonoBehaviour {
 			PlayerPrefs.SetInt("guide_Panel_1_edit",1);
 			// Only level 1 forces this object active. The other cases leave its state as it is.
 			this.gameObject.SetActive(true);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_1") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_1") as GameObject);
 			// Parent first, then reset the local scale and position, so the panel sits centred at
 			// unit size in this object's space.
 			TempType.transform.SetParent(transform);
@@ -64,49 +64,49 @@ public class PanelGuide : MonoBehaviour {
 			break;
 		case 2:
 			PlayerPrefs.SetInt("guide_Panel_2_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_2") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_2") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
 			break;
 		case 3:
 			PlayerPrefs.SetInt("guide_Panel_8_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_8") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_8") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
 			break;
 		case 4:
 			PlayerPrefs.SetInt("guide_Panel_4_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_4") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_4") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
 			break;
 		case 5:
 			PlayerPrefs.SetInt("guide_Panel_6_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_6") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_6") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
 			break;
 		case 8:
 			PlayerPrefs.SetInt("guide_Panel_7_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_7") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_7") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
 			break;
 		case 9:
 			PlayerPrefs.SetInt("guide_Panel_9_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_9") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_9") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
 			break;
 		case 10:
 			PlayerPrefs.SetInt("guide_Panel_13_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_13") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_13") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -114,7 +114,7 @@ public class PanelGuide : MonoBehaviour {
 		case 18:
 			
 			PlayerPrefs.SetInt("guide_Panel_12_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_12") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_12") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -122,7 +122,7 @@ public class PanelGuide : MonoBehaviour {
 		case 20:
 			
 			PlayerPrefs.SetInt("guide_Panel_32_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_32") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_32") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -130,7 +130,7 @@ public class PanelGuide : MonoBehaviour {
 		case 24:
 			
 			PlayerPrefs.SetInt("guide_Panel_11_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_11") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_11") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -141,7 +141,7 @@ public class PanelGuide : MonoBehaviour {
 		case 29:
 			
 			PlayerPrefs.SetInt("guide_Panel_14_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_14") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_14") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -149,7 +149,7 @@ public class PanelGuide : MonoBehaviour {
 		case 38:
 			
 			PlayerPrefs.SetInt("guide_Panel_15_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_15") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_15") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -157,7 +157,7 @@ public class PanelGuide : MonoBehaviour {
 		case 79:
 			
 			PlayerPrefs.SetInt("guide_Panel_16_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_16") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_16") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -165,7 +165,7 @@ public class PanelGuide : MonoBehaviour {
 		case 48:
 			
 			PlayerPrefs.SetInt("guide_Panel_17_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_17") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_17") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -173,7 +173,7 @@ public class PanelGuide : MonoBehaviour {
 		case 50:
 			
 			PlayerPrefs.SetInt("guide_Panel_18_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_18") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_18") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -181,7 +181,7 @@ public class PanelGuide : MonoBehaviour {
 		case 84:
 			
 			PlayerPrefs.SetInt("guide_Panel_19_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_19") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_19") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -191,7 +191,7 @@ public class PanelGuide : MonoBehaviour {
 		case 90:
 			
 			PlayerPrefs.SetInt("guide_Panel_20_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_20") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_20") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -200,7 +200,7 @@ public class PanelGuide : MonoBehaviour {
 			break;
 		case 201:
 			PlayerPrefs.SetInt("guide_Panel_21_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_21") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_21") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -210,7 +210,7 @@ public class PanelGuide : MonoBehaviour {
 		case 214:
 			
 			PlayerPrefs.SetInt("guide_Panel_22_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_22") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_22") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -220,7 +220,7 @@ public class PanelGuide : MonoBehaviour {
 		case 241:
 			
 			PlayerPrefs.SetInt("guide_Panel_23_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_23") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_23") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -231,7 +231,7 @@ public class PanelGuide : MonoBehaviour {
 		case 263:
 			
 			PlayerPrefs.SetInt("guide_Panel_24_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_24") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_24") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -241,7 +241,7 @@ public class PanelGuide : MonoBehaviour {
 		case 281:
 			
 			PlayerPrefs.SetInt("guide_Panel_25_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_25") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_25") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -251,7 +251,7 @@ public class PanelGuide : MonoBehaviour {
 		case 301:
 			
 			PlayerPrefs.SetInt("guide_Panel_26_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_26") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_26") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -261,7 +261,7 @@ public class PanelGuide : MonoBehaviour {
 		case 315:
 			
 			PlayerPrefs.SetInt("guide_Panel_28_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_28") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_28") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -270,7 +270,7 @@ public class PanelGuide : MonoBehaviour {
 			break;
 		case 324:
 			PlayerPrefs.SetInt("guide_Panel_29_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_29") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_29") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -279,7 +279,7 @@ public class PanelGuide : MonoBehaviour {
 			break;
 		case 352:
 			PlayerPrefs.SetInt("guide_Panel_30_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_30") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_30") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -289,7 +289,7 @@ public class PanelGuide : MonoBehaviour {
 		case 401:
 			
 			PlayerPrefs.SetInt("guide_Panel_31_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_31") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_31") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -299,7 +299,7 @@ public class PanelGuide : MonoBehaviour {
 		case 501:
 			
 			PlayerPrefs.SetInt("guide_Panel_33_edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_33") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_33") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -309,7 +309,7 @@ public class PanelGuide : MonoBehaviour {
 		case 531:
 			
 			PlayerPrefs.SetInt("guide_Panel_34edit",1);
-			TempType = Instantiate(Resources.Load("PanelGuide/Panel_34") as GameObject) as GameObject;
+			TempType = Instantiate(Resources.Load("PanelGuide/Panel_34") as GameObject);
 			TempType.transform.SetParent(transform);
 			TempType.transform.localScale = Vector3.one;
 			TempType.transform.localPosition = Vector3.zero;
@@ -361,7 +361,7 @@ public class PanelGuide : MonoBehaviour {
 				else
 				{
 					PlayerPrefs.SetInt("guide_Panel_5_edit",1);
-					TempType = Instantiate(Resources.Load("PanelGuide/Panel_5") as GameObject) as GameObject;
+					TempType = Instantiate(Resources.Load("PanelGuide/Panel_5") as GameObject);
 					TempType.transform.SetParent(transform);
 					TempType.transform.localScale = Vector3.one;
 					TempType.transform.localPosition = Vector3.zero;
@@ -393,7 +393,7 @@ public class PanelGuide : MonoBehaviour {
 				else
 				{
 					PlayerPrefs.SetInt("guide_Panel_3_edit",1);
-					TempType = Instantiate(Resources.Load("PanelGuide/Panel_3") as GameObject) as GameObject;
+					TempType = Instantiate(Resources.Load("PanelGuide/Panel_3") as GameObject);
 					TempType.transform.SetParent(transform);
 					TempType.transform.localScale = Vector3.one;
 					TempType.transform.localPosition = Vector3.zero;
@@ -425,7 +425,7 @@ public class PanelGuide : MonoBehaviour {
 				else
 				{
 					PlayerPrefs.SetInt("guide_Panel_10_edit",1);
-					TempType = Instantiate(Resources.Load("PanelGuide/Panel_10") as GameObject) as GameObject;
+					TempType = Instantiate(Resources.Load("PanelGuide/Panel_10") as GameObject);
 					TempType.transform.SetParent(transform);
 					TempType.transform.localScale = Vector3.one;
 					TempType.transform.localPosition = Vector3.zero;
@@ -455,7 +455,7 @@ public class PanelGuide : MonoBehaviour {
 				else
 				{
 					PlayerPrefs.SetInt("guide_Panel_27_edit",1);
-					TempType = Instantiate(Resources.Load("PanelGuide/Panel_27") as GameObject) as GameObject;
+					TempType = Instantiate(Resources.Load("PanelGuide/Panel_27") as GameObject);
 					TempType.transform.SetParent(transform);
 					TempType.transform.localScale = Vector3.one;
 					TempType.transform.localPosition = Vector3.zero;
@@ -491,8 +491,7 @@ public class PanelGuide : MonoBehaviour {
 	void complete () {
 		// If the stored colour ball count is above 9 (for example 10), ChangeClourBallNum gets 0.
 		// At 9 or less (for example 9) it gets 3.
-		int UI_EColor_num = 0;
-		UI_EColor_num += Singleton<GameDataManager>.Instance.getNumClourBull();
+		int UI_EColor_num = Singleton<GameDataManager>.Instance.getNumClourBull();
 		if(UI_EColor_num > 9)
 		{
 			manager.ChangeClourBallNum(0,0);

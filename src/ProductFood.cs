@@ -78,17 +78,17 @@ public class ProductFood : MonoBehaviour
             GameObject _interactionobj = null;
             if (currentleftorright == LeftOrRight.left)
             {
-                _interactionobj = (GameObject)Instantiate(interactionSystem.transform.FindChild("Target PivotLeft").gameObject);
+                _interactionobj = Instantiate(interactionSystem.transform.FindChild("Target PivotLeft").gameObject);
             }
             else
             {
-                _interactionobj = (GameObject)Instantiate(interactionSystem.transform.FindChild("Target PivotRight").gameObject);
+                _interactionobj = Instantiate(interactionSystem.transform.FindChild("Target PivotRight").gameObject);
             }
 		_interactionobj.transform.parent = _obj.transform;
 		_interactionobj.transform.position = Vector3.zero;
 	}
 		// The clone takes the pivot child with it, so the object kept has it under its own root.
-		GameObject _toy_obj = GameObject.Instantiate(_obj) as GameObject;
+		GameObject _toy_obj = GameObject.Instantiate(_obj);
         //分别给刚生成的实例对象food和预加载的Food游戏对象更新名称和父物体
         _toy_obj.name = _food_name;
         _toy_obj.transform.parent = transform;
@@ -133,7 +133,7 @@ public class ProductFood : MonoBehaviour
 			{
                 GameObject.DestroyImmediate(_interactionobjleftend);
             }
-            _interactionobjleftend = (GameObject)Instantiate(interactionSystem.transform.FindChild("LeftInteraction").gameObject);
+            _interactionobjleftend = Instantiate(interactionSystem.transform.FindChild("LeftInteraction").gameObject);
             _interactionobjleftend.transform.position = interactionSystem.transform.FindChild("LeftInteraction").transform.position;
             reaction_1.interactionObj = _interactionobjleftend.GetComponent<InteractionObject>();
         }
@@ -143,7 +143,7 @@ public class ProductFood : MonoBehaviour
             {
                 GameObject.DestroyImmediate(_interactionobjrightend);
             }
-                _interactionobjrightend = (GameObject)Instantiate(interactionSystem.transform.FindChild("RightInteraction").gameObject);
+                _interactionobjrightend = Instantiate(interactionSystem.transform.FindChild("RightInteraction").gameObject);
                 _interactionobjrightend.transform.position = interactionSystem.transform.FindChild("RightInteraction").transform.position;
             reaction_1.interactionObj = _interactionobjrightend.GetComponent<InteractionObject>();
         }

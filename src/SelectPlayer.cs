@@ -79,7 +79,7 @@ public class SelectPlayer : MonoBehaviour {
                 if(CurrentAnimals)
                     DestroyImmediate(CurrentAnimals);
 
-                CurrentAnimals = Instantiate(PetsControl[i]) as GameObject;
+                CurrentAnimals = Instantiate(PetsControl[i]);
                 CurrentAnimals.transform.parent = PetParent;
                 CurrentAnimals.transform.localPosition = DefaultPos;
                 CurrentAnimals.transform.rotation = DefaultRotate;
@@ -96,7 +96,7 @@ public class SelectPlayer : MonoBehaviour {
                 // PetsControl, since it is indexed by the same i.
                 if (AnimalUI.Length != 0)
                 {
-                    CurrentUI = Instantiate(AnimalUI[i]) as GameObject;
+                    CurrentUI = Instantiate(AnimalUI[i]);
                 }
             }
         }

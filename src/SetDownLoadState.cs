@@ -15,7 +15,7 @@ public class SetDownLoadState : MonoBehaviour {
     {
         // Subscribe before starting the check so the result is caught whenever it arrives.
         AndroidNativeUtility.OnPackageCheckResult += OnPackageCheckResult;
-        SA.Common.Pattern.Singleton<AndroidNativeUtility>.Instance.CheckIsPackageInstalled(PackageName);
+        AndroidNativeUtility.Instance.CheckIsPackageInstalled(PackageName);
     }
 
     void OnPackageCheckResult(AN_PackageCheckResult res)

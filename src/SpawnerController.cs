@@ -93,7 +93,7 @@ public class SpawnerController : MonoBehaviour {
 
         } else {
             int index = Random.Range(0, gameManager.planes.Length);
-            newPlane = Instantiate(gameManager.planes[index], Vector3.zero, Quaternion.identity) as GameObject;
+            newPlane = Instantiate(gameManager.planes[index], Vector3.zero, Quaternion.identity);
         }
 
         newPlane.transform.position = planePosition;

@@ -14,20 +14,17 @@ public class TouchMoveTrigger:MonoBehaviour {
 		// Captured once in Start; moving the object later leaves every reset pointing back here.
 		startposition = transform.position;
 		//注册事件
-		UnityEngine.Events.UnityAction<BaseEventData> callback1 = new UnityEngine.Events.UnityAction<BaseEventData>(TouchMove);
 		EventTrigger.Entry entry1 = new EventTrigger.Entry();
 		entry1.eventID = EventTriggerType.Drag;
-		entry1.callback.AddListener(callback1);
+		entry1.callback.AddListener(TouchMove);
 
-		UnityEngine.Events.UnityAction<BaseEventData> callback2 = new UnityEngine.Events.UnityAction<BaseEventData>(TouchEnd);
 		EventTrigger.Entry entry2 = new EventTrigger.Entry();
 		entry2.eventID = EventTriggerType.EndDrag;
-		entry2.callback.AddListener(callback2);
+		entry2.callback.AddListener(TouchEnd);
 
-		UnityEngine.Events.UnityAction<BaseEventData> callback3 = new UnityEngine.Events.UnityAction<BaseEventData>(TouchBegin);
 		EventTrigger.Entry entry3 = new EventTrigger.Entry();
 		entry3.eventID = EventTriggerType.BeginDrag;
-		entry3.callback.AddListener(callback3);
+		entry3.callback.AddListener(TouchBegin);
 
 		EventTrigger detect = gameObject.AddComponent<EventTrigger>();
 		detect.triggers.Add(entry1);

@@ -152,7 +152,7 @@ public class TrigerPen : MonoBehaviour
     /// </summary>
     void onMoveToPoint(GameObject obj)
     {
-        GameObject monsterpointObj = Instantiate(monsterPoint, obj.transform.position, monsterPoint.transform.rotation) as GameObject;
+        GameObject monsterpointObj = Instantiate(monsterPoint, obj.transform.position, monsterPoint.transform.rotation);
         monsterpointObj.SetActive(true);
         Destroy(monsterpointObj, 1f);
         moveSet.Set(position.position.x, position.position.y, 0f);

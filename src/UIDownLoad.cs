@@ -52,8 +52,7 @@ public class UIDownLoad : MonoBehaviour {
 
         // The poster is loaded by display name, so a texture named "DownLoad/Pet GO" must exist
         // under Resources. If none is found, the poster texture is null.
-        Texture _texture = Resources.Load("DownLoad/" + GameNames[count_index], typeof(Texture)) as Texture;
-        GamePoster.mainTexture = _texture;
+        GamePoster.mainTexture = Resources.Load("DownLoad/" + GameNames[count_index], typeof(Texture)) as Texture;
 
     }
 

@@ -289,7 +289,7 @@ public class UIFoodShop : MonoBehaviour {
             panellock.transform.FindChild("Label").GetComponent<UILabel>().text = "Level " + _panel_lock[current_panel_tag] + " Unlock";
         }
 
-        _panelfoodlabel.text = _down_label[current_panel_tag].ToString();
+        _panelfoodlabel.text = _down_label[current_panel_tag];
 
         if (_move_tag == 1)
         {

@@ -276,9 +276,8 @@ public class UIGames : MonoBehaviour
 
     public void BuyEnergy()
     {
-        int coinsnum = PlayerPrefsKey.GetGameCoins();
         // Costs 100 coins. With fewer coins, nothing happens and the panel stays open.
-        if (coinsnum >= 100)
+        if (PlayerPrefsKey.GetGameCoins() >= 100)
         {
             PlayerPrefsKey.AddGameCoins(-100);
             CloseEnergy();

@@ -569,7 +569,7 @@ public class UIHUD : MonoBehaviour
         RepeatStateMachine _rsm = FindObjectOfType<RepeatStateMachine>();
         if (_rsm)
         {
-            _rsm.currentState = (Enum)RepeatStateMachine.AnimalsStates.Stop;
+            _rsm.currentState = RepeatStateMachine.AnimalsStates.Stop;
         }
         SoundsManager.Instance.ButtonClick();
         ButtonShopHide();
@@ -592,7 +592,7 @@ public class UIHUD : MonoBehaviour
         RepeatStateMachine _rsm = FindObjectOfType<RepeatStateMachine>();
         if (_rsm)
         {
-            _rsm.currentState = (Enum)RepeatStateMachine.AnimalsStates.Stop;
+            _rsm.currentState = RepeatStateMachine.AnimalsStates.Stop;
         }
         SoundsManager.Instance.ButtonClick();
         ButtonShopHide();
@@ -745,7 +745,7 @@ public class UIHUD : MonoBehaviour
             RepeatStateMachine _rsm = FindObjectOfType<RepeatStateMachine>();
             if (_rsm)
             {
-                _rsm.currentState = (Enum)RepeatStateMachine.AnimalsStates.Stop;
+                _rsm.currentState = RepeatStateMachine.AnimalsStates.Stop;
             }
             ShowOptions options = new ShowOptions
             {
@@ -776,7 +776,7 @@ public class UIHUD : MonoBehaviour
         RepeatStateMachine _rsm = FindObjectOfType<RepeatStateMachine>();
         if (_rsm)
         {
-            _rsm.currentState = (Enum)RepeatStateMachine.AnimalsStates.Idle;
+            _rsm.currentState = RepeatStateMachine.AnimalsStates.Idle;
         }
     }
 
@@ -786,7 +786,7 @@ public class UIHUD : MonoBehaviour
         RepeatStateMachine _rsm = FindObjectOfType<RepeatStateMachine>();
         if (_rsm)
         {
-            _rsm.currentState = (Enum)RepeatStateMachine.AnimalsStates.Idle;
+            _rsm.currentState = RepeatStateMachine.AnimalsStates.Idle;
         }
     }
 

@@ -3,7 +3,6 @@ using UnityEngine;
 
 public class UIMoreGames : MonoBehaviour
 {
-    // Fields
     public GameObject ClickButton;
     public GameObject CloseButton;
     private int CurrentIndex;
@@ -14,7 +13,6 @@ public class UIMoreGames : MonoBehaviour
     private string[] GameLink = new string[] { "com.friends.catbubble", "com.forestfruit.crush", "talking.myasia.girl" };
     public GameObject[] MorePanel;
 
-    // Methods
     public void ClickDownLoad()
     {
         Application.OpenURL("market://details?id=" + this.GameLink[this.CurrentIndex2]);
@@ -40,8 +38,8 @@ public class UIMoreGames : MonoBehaviour
             this.CurrentIndex = PlayerPrefs.GetInt("MoreGameLink", 0);
             // The handler is subscribed before the check so the result is not missed; it
             // unsubscribes itself.
-            AndroidNativeUtility.OnPackageCheckResult += new Action<AN_PackageCheckResult>(this.OnPackageCheckResult);
-            SA.Common.Pattern.Singleton<AndroidNativeUtility>.Instance.CheckIsPackageInstalled(this.GameLink[this.CurrentIndex]);
+            AndroidNativeUtility.OnPackageCheckResult += this.OnPackageCheckResult;
+            AndroidNativeUtility.Instance.CheckIsPackageInstalled(this.GameLink[this.CurrentIndex]);
         }
     }
 
@@ -52,7 +50,7 @@ public class UIMoreGames : MonoBehaviour
 
     private void OnPackageCheckResult(AN_PackageCheckResult res)
     {
-        AndroidNativeUtility.OnPackageCheckResult -= new Action<AN_PackageCheckResult>(this.OnPackageCheckResult);
+        AndroidNativeUtility.OnPackageCheckResult -= this.OnPackageCheckResult;
         // On success the promoted package is already installed, so no promo is shown.
         if (res.IsSucceeded)
         {

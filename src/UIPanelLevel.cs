@@ -60,12 +60,12 @@ public class UIPanelLevel : MonoBehaviour
         // panel_top_move.
         if (_ishide)
         {
-            _tween.from = new Vector3(panel_top.localPosition.x, panel_top.localPosition.y, panel_top.localPosition.z);
+            _tween.from = panel_top.localPosition;
             _tween.to = last_position;
         }
         else
         {
-            _tween.from = new Vector3(last_position.x, last_position.y,last_position.z);
+            _tween.from = last_position;
             _tween.to = panel_top_move.localPosition;
         }
                 // The tween is reset first so each play starts from the new 'from'.
