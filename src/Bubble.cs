@@ -187,28 +187,28 @@ public class Bubble : MonoBehaviour
     /// </summary>
     public static Type GetRandomColorFromList(List<Type> all)
     {
-        bool index = false;
+        bool inRecent = false;
         if (all.Count > 0)
         {
             if (all.Count == 1)
             {
                 return all[0];
             }
-            int type = UnityEngine.Random.Range(0, all.Count);
+            int pick = UnityEngine.Random.Range(0, all.Count);
             // If the pick matches both previous colours, step to the next entry, wrapping around:
             // with 3 entries, index 2 becomes 0.
-            if (all[type] == _lastTwo && all[type] == _lastOne) //防止3个一样的
+            if (all[pick] == _lastTwo && all[pick] == _lastOne) //防止3个一样的
             {
-                type += 1;
-                if (type == all.Count)
+                pick += 1;
+                if (pick == all.Count)
                 {
-                    type = 0;
+                    pick = 0;
                 }
             }
             // The first four draws only fill the ring and skip the variety check.
             if (!TypeJudge && indexType<4)
             {
-                ballType.Add(all[type]);
+                ballType.Add(all[pick]);
                 indexType += 1;
                 if (indexType == 4)
                 {
@@ -216,34 +216,34 @@ public class Bubble : MonoBehaviour
                     indexType = 0;
                 }
                 _lastTwo = _lastOne;
-                _lastOne = all[type];
-                return all[type];
+                _lastOne = all[pick];
+                return all[pick];
             }
             // Reads four slots, so it relies on the first phase having filled ballType.
             for (int i = 0; i < 4; i++)
             {
-                if (all[type] == ballType[i])
+                if (all[pick] == ballType[i])
                 {
-                    index = true;
+                    inRecent = true;
                 }
             }
             // The pick is among the last four, so prefer the first list entry that is not, writing
             // it into the current ring slot.
-            if (index)
+            if (inRecent)
             {
                 for (int i = 0; i < all.Count; i++)
                 {
-                    index = false;
+                    inRecent = false;
                     for (int ii = 0; ii < ballType.Count; ii ++)
                     {
                         if (all[i] == ballType[ii])
                         {
-                            index = true;
+                            inRecent = true;
                             break;
 
                         }
                     }
-                    if (!index)
+                    if (!inRecent)
                     {
                         ballType[indexType] = all[i];
                         indexType += 1;
@@ -257,15 +257,15 @@ public class Bubble : MonoBehaviour
                     }
                 }
             }
-            ballType[indexType] = all[type];
+            ballType[indexType] = all[pick];
             indexType += 1;
             if (indexType == 4)
             {
                 indexType = 0;
             }
             _lastTwo = _lastOne;
-            _lastOne = all[type];
-            return all[type];
+            _lastOne = all[pick];
+            return all[pick];
         }
         else
         {

@@ -10,7 +10,7 @@ public class ClickTrigger:MonoBehaviour {
 	public bool ClickIsMove;
 	public Animator PlayerAnimator;
 
-	bool Is_Start_AfterToilet;
+	bool Is_Start_AfterDelay;
 	public float Delay_Time;
 
 	public void Start() {
@@ -29,13 +29,13 @@ public class ClickTrigger:MonoBehaviour {
 		detect.triggers.Add(entry1);
 
 		// Taps are ignored until Delay_Time seconds have passed since Start.
-		Is_Start_AfterToilet = false;
+		Is_Start_AfterDelay = false;
 		StartCoroutine(WaitToClick());
 	}
 
 	IEnumerator WaitToClick() {
 		yield return new WaitForSeconds(Delay_Time);
-		Is_Start_AfterToilet = true;
+		Is_Start_AfterDelay = true;
 	}
 
 	bool ismove = false;
@@ -45,7 +45,7 @@ public class ClickTrigger:MonoBehaviour {
 			return;
 		}
 
-		if(!Is_Start_AfterToilet) {
+		if(!Is_Start_AfterDelay) {
 			return;
 		}
 		// A Drag event sets ismove, so the click that ends a drag is swallowed; the flag is

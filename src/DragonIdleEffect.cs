@@ -24,11 +24,11 @@ public class DragonIdleEffect : MonoBehaviour
     public void IdleFire()
     {
         GameObject SpawnBall = Instantiate(FireBall, FirePos.position, FirePos.rotation);
-        Rigidbody r = SpawnBall.GetComponent<Rigidbody>();
+        Rigidbody body = SpawnBall.GetComponent<Rigidbody>();
         // Uses the fire point's horizontal heading with this object's vertical tilt. The negated
         // impulse of 5 launches the ball opposite that direction.
-        Vector3 upVec = new Vector3(FirePos.forward.x, transform.forward.y, FirePos.forward.z);
-        r.AddForce(-upVec * 5f, ForceMode.Impulse);
+        Vector3 direction = new Vector3(FirePos.forward.x, transform.forward.y, FirePos.forward.z);
+        body.AddForce(-direction * 5f, ForceMode.Impulse);
 
         PlayerControl.repeatSet.currentState = RepeatStateMachine.AnimalsStates.PlayAction;
 

@@ -22,9 +22,9 @@ public class Fireball : MonoBehaviour
             // Destroy takes effect at the end of the frame, so transform.position is still valid
             // below.
             Destroy(gameObject);
-            GameObject e = Instantiate(explotion);
-            e.transform.position = transform.position;
-            Destroy(e, 2);
+            GameObject explosion = Instantiate(explotion);
+            explosion.transform.position = transform.position;
+            Destroy(explosion, 2);
         }
     }
 }

@@ -73,8 +73,8 @@ public class MouseZoon : MonoBehaviour
 		// must have at least two or four skinned renderers.
 		if (playerRender == null)
         {
-            Transform _kitchen_camera = transform.parent.parent;
-			Transform _player = _kitchen_camera.FindChild("CameraKitchenRoom/Player");
+            Transform _kitchen_room = transform.parent.parent;
+			Transform _player = _kitchen_room.FindChild("CameraKitchenRoom/Player");
 			if (_player != null) {
 				if (PlayerPrefsKey.GetPlayerType () == PlayerAniController.PlayerType.Puppy) {
 					playerRender = _player.GetComponentsInChildren<SkinnedMeshRenderer> () [1];

@@ -491,8 +491,8 @@ public class PanelGuide : MonoBehaviour {
 	void complete () {
 		// If the stored colour ball count is above 9 (for example 10), ChangeClourBallNum gets 0.
 		// At 9 or less (for example 9) it gets 3.
-		int UI_EColor_num = Singleton<GameDataManager>.Instance.getNumClourBull();
-		if(UI_EColor_num > 9)
+		int colorBallNum = Singleton<GameDataManager>.Instance.getNumClourBull();
+		if(colorBallNum > 9)
 		{
 			manager.ChangeClourBallNum(0,0);
 		}

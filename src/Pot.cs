@@ -161,53 +161,53 @@ public class Pot : MonoBehaviour
         ballPool.Despawn(effect);
     }
 
-    IEnumerator jumpTOTarget(GameObject col, int tag)
+    IEnumerator jumpTOTarget(GameObject ball, int tag)
     {
         yield return secondsMove;
         // The ball may have been destroyed during the wait; Unity's null check also catches
         // destroyed objects.
-        if (col)
+        if (ball)
         {
-            col.gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
+            ball.GetComponent<Rigidbody2D>().isKinematic = true;
             // Disabling the child trigger stops monsterCollider from counting this ball again.
-            col.gameObject.transform.Find("monsterAC").GetComponent<Collider2D>().enabled = false;
+            ball.transform.Find("monsterAC").GetComponent<Collider2D>().enabled = false;
             GameObject obj = null;
             if (tag == 1)
             {
-                obj = Instantiate(Resources.Load("Monsters/Ball54_move"), col.gameObject.transform.position, col.gameObject.transform.rotation) as GameObject;
+                obj = Instantiate(Resources.Load("Monsters/Ball54_move"), ball.transform.position, ball.transform.rotation) as GameObject;
                 // Each tag sets the final scale its copy grows to. For example, Ball59 ends at
                 // 6,6,6.
                 scaleSet.Set(25f, 25f, 40f);
             }
             else if (tag == 2)
             {
-                obj = Instantiate(Resources.Load("Monsters/Ball59_move"), col.gameObject.transform.position, col.gameObject.transform.rotation) as GameObject;
+                obj = Instantiate(Resources.Load("Monsters/Ball59_move"), ball.transform.position, ball.transform.rotation) as GameObject;
                 scaleSet.Set(6f, 6f, 6f);
             }
             else if (tag == 3)
             {
-                obj = Instantiate(Resources.Load("Monsters/Ball60_move"), col.gameObject.transform.position, col.gameObject.transform.rotation) as GameObject;
+                obj = Instantiate(Resources.Load("Monsters/Ball60_move"), ball.transform.position, ball.transform.rotation) as GameObject;
                 scaleSet.Set(7f, 7f, 7f);
             }
             // The original is only destroyed once a copy exists.
             if (obj)
             {
-                Destroy(col.gameObject);
+                Destroy(ball);
                 onMoveToPoint(obj);
             }
         }
     }
 
-    IEnumerator jumpTOTargetTwo(GameObject col)
+    IEnumerator jumpTOTargetTwo(GameObject ball)
     {
         yield return secondsMove;
-        if (col)
+        if (ball)
         {
-            col.gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
-            col.gameObject.transform.Find("monsterAC").GetComponent<Collider2D>().enabled = false;
-            GameObject obj = Instantiate(Resources.Load("Monsters/Ball53_move"), col.gameObject.transform.position, col.gameObject.transform.rotation) as GameObject;
+            ball.GetComponent<Rigidbody2D>().isKinematic = true;
+            ball.transform.Find("monsterAC").GetComponent<Collider2D>().enabled = false;
+            GameObject obj = Instantiate(Resources.Load("Monsters/Ball53_move"), ball.transform.position, ball.transform.rotation) as GameObject;
             scaleSet.Set(25f, 25f, 40f);
-            Destroy(col.gameObject);
+            Destroy(ball);
             onMoveToPoint(obj);
         }
     }

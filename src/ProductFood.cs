@@ -88,36 +88,36 @@ public class ProductFood : MonoBehaviour
 		_interactionobj.transform.position = Vector3.zero;
 	}
 		// The clone takes the pivot child with it, so the object kept has it under its own root.
-		GameObject _toy_obj = GameObject.Instantiate(_obj);
+		GameObject _food_obj = GameObject.Instantiate(_obj);
         //分别给刚生成的实例对象food和预加载的Food游戏对象更新名称和父物体
-        _toy_obj.name = _food_name;
-        _toy_obj.transform.parent = transform;
-        _toy_obj.transform.localPosition = ItemPos;
+        _food_obj.name = _food_name;
+        _food_obj.transform.parent = transform;
+        _food_obj.transform.localPosition = ItemPos;
         GameObject.DestroyImmediate(_obj);
 		// Starts 2 units off to one side and slides to the slot in 0.3 s; tag 1 comes from the
 		// right, tag 2 from the left.
 		if (_move_tag == 1) {
-			_toy_obj.transform.localPosition = ItemPos + new Vector3 (2, 0, 0);
-			_toy_obj.transform.DOLocalMoveX (ItemPos.x, 0.3f, false);
+			_food_obj.transform.localPosition = ItemPos + new Vector3 (2, 0, 0);
+			_food_obj.transform.DOLocalMoveX (ItemPos.x, 0.3f, false);
 		} else if(_move_tag == 2){
-			_toy_obj.transform.localPosition = ItemPos - new Vector3 (2, 0, 0);
-			_toy_obj.transform.DOLocalMoveX (ItemPos.x, 0.3f, false);
+			_food_obj.transform.localPosition = ItemPos - new Vector3 (2, 0, 0);
+			_food_obj.transform.DOLocalMoveX (ItemPos.x, 0.3f, false);
 		}
 		// The food prefab must carry ClickFoodTrigger, DelayRemoveFood and InteractionObject, or
 		// these lookups fail.
-		ClickFoodTrigger _clickfood = _toy_obj.GetComponent<ClickFoodTrigger> ();
+		ClickFoodTrigger _clickfood = _food_obj.GetComponent<ClickFoodTrigger> ();
 		_clickfood.EatFoodValue = _eatfoodvalue;
 		_clickfood.playreactioncollection = clickreactioncollection;
 		_clickfood.move_target = move_target;
 		_clickfood.ClickIsMove = IsCanMove;
 
-		_toy_obj.GetComponent<DelayRemoveFood> ().move_target = move_target;
+		_food_obj.GetComponent<DelayRemoveFood> ().move_target = move_target;
         
 
         // The shared reaction collection needs a PLayerFinalIkEnterReaction at both index 0 and 1;
         // the first reaches for the latest spawned food, so the last slot filled wins.
         PLayerFinalIkEnterReaction reaction_0 = clickreactioncollection.reactions[0] as PLayerFinalIkEnterReaction;
-        reaction_0.interactionObj = _toy_obj.GetComponent<InteractionObject>();
+        reaction_0.interactionObj = _food_obj.GetComponent<InteractionObject>();
         reaction_0.interactionSystem = this.interactionSystem;
 
         PLayerFinalIkEnterReaction reaction_1 = clickreactioncollection.reactions[1] as PLayerFinalIkEnterReaction;

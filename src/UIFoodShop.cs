@@ -357,20 +357,20 @@ public class UIFoodShop : MonoBehaviour {
     public void AddSnapFood(GameObject _obj)
     {
         // The clone is parented to the cart and tracked so CleanSnapFood can destroy it later.
-        GameObject _ = Instantiate(_obj);
-        _.transform.parent = cart.transform;
-        _.transform.position = _obj.transform.position;
+        GameObject _clone = Instantiate(_obj);
+        _clone.transform.parent = cart.transform;
+        _clone.transform.position = _obj.transform.position;
         // The clone jumps to a random point above the cart in 0.6 s: x offset between -0.5 and
         // 0.5, height between 1.2 and 1.7, jump power 3, one hop.
-        _.transform.DOJump(cart.transform.position + new Vector3(Random.Range(-0.5f, 0.5f), 1.2f + Random.Range(0, 0.5f), 0), 3, 1, 0.6f);
-        snap_food_list.Add(_);
+        _clone.transform.DOJump(cart.transform.position + new Vector3(Random.Range(-0.5f, 0.5f), 1.2f + Random.Range(0, 0.5f), 0), 3, 1, 0.6f);
+        snap_food_list.Add(_clone);
     }
 
     void CleanSnapFood()
     {
-        foreach (GameObject _ in snap_food_list)
+        foreach (GameObject _snap_food in snap_food_list)
         {
-            Destroy(_);
+            Destroy(_snap_food);
         }
         snap_food_list.Clear();
     }

@@ -56,40 +56,39 @@ public class UIFurnitureInfo : MonoBehaviour
 		PlayerStateManager.Room currentRoom = PlayerStateManager.instance.GetCurrentRoom();
 		// Index into scenebuttonpanel: 0 bedroom (non-puppy), 1 bedroom (puppy), 2 kitchen, 3
 		// living room, 4 outdoor, 5 dress room. Any other room leaves 0, so the first panel shows.
-		int num = 0;
+		int panelIndex = 0;
 		if (currentRoom == PlayerStateManager.Room.BedRoom)
 		{
-			PlayerAniController.PlayerType currentPlayerType = UIOutDoor.instance.playerSet.CurrentPlayerType;
-			if (currentPlayerType == PlayerAniController.PlayerType.Puppy)
+			if (UIOutDoor.instance.playerSet.CurrentPlayerType == PlayerAniController.PlayerType.Puppy)
 			{
-				num = 1;
+				panelIndex = 1;
 			}
 			else
 			{
-				num = 0;
+				panelIndex = 0;
 			}
 		}
 		else if (currentRoom == PlayerStateManager.Room.Kitchenroom)
 		{
-			num = 2;
+			panelIndex = 2;
 		}
 		else if (currentRoom == PlayerStateManager.Room.LivingRoom)
 		{
-			num = 3;
+			panelIndex = 3;
 		}
 		else if (currentRoom == PlayerStateManager.Room.OutDoor)
 		{
-			num = 4;
+			panelIndex = 4;
 		}
 		else if (currentRoom == PlayerStateManager.Room.DressRoom)
 		{
-			num = 5;
+			panelIndex = 5;
 		}
 		// Exactly one panel stays active; every other index is switched off, including indexes
 		// past 5 if the array is longer.
 		for (int i = 0; i < this.scenebuttonpanel.Length; i++)
 		{
-			if (num == i)
+			if (panelIndex == i)
 			{
 				this.scenebuttonpanel[i].SetActive(true);
 				foreach (UIButton uibutton in this.scenebuttonpanel[i].GetComponentsInChildren<UIButton>())
@@ -98,12 +97,12 @@ public class UIFurnitureInfo : MonoBehaviour
 				}
 				// The "FunitureButton(Eye)" child is hidden in the dress room only when the
 				// product name contains "Cat".
-				if (num == 5 && Application.productName.Contains("Cat"))
+				if (panelIndex == 5 && Application.productName.Contains("Cat"))
 				{
-					Transform transform = this.scenebuttonpanel[i].transform.FindChild("FunitureButton(Eye)");
-					if (transform != null && transform.gameObject.activeSelf)
+					Transform eyeButton = this.scenebuttonpanel[i].transform.FindChild("FunitureButton(Eye)");
+					if (eyeButton != null && eyeButton.gameObject.activeSelf)
 					{
-						transform.gameObject.SetActive(false);
+						eyeButton.gameObject.SetActive(false);
 					}
 				}
 			}
@@ -163,8 +162,7 @@ public class UIFurnitureInfo : MonoBehaviour
 		{
 			repeatStateMachine.currentState = RepeatStateMachine.AnimalsStates.Idle;
 		}
-		PlayerStateManager.Room currentRoom = PlayerStateManager.instance.GetCurrentRoom();
-		if (currentRoom == PlayerStateManager.Room.DressRoom)
+		if (PlayerStateManager.instance.GetCurrentRoom() == PlayerStateManager.Room.DressRoom)
 		{
 			// Leaving the dress room returns to PlayerPrefsKey.BeforeRoom, falling back to outdoor
 			// for any other value.
@@ -204,20 +202,20 @@ public class UIFurnitureInfo : MonoBehaviour
 		}
 		replacefurniture = _replacefurniture;
 		current_tag = 0;
-		int num;
+		int reachableCount;
 		// Outdoor targets page through only the first half of furnituredatas; with 8 entries, tags
 		// 0 to 3 are reachable.
 		if (replacefurniture.is_outdoor)
 		{
-			num = replacefurniture.furnituredatas.Length / 2;
+			reachableCount = replacefurniture.furnituredatas.Length / 2;
 		}
 		else
 		{
-			num = replacefurniture.furnituredatas.Length;
+			reachableCount = replacefurniture.furnituredatas.Length;
 		}
 		// If several entries are flagged selected, the last one wins; if none are, the tag stays
 		// 0.
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < reachableCount; i++)
 		{
 			if (replacefurniture.furnituredatas[i].furniture_is_slelect)
 			{

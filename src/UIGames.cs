@@ -43,7 +43,7 @@ public class UIGames : MonoBehaviour
     public UIDownLoad DownLoadSet;
 
     private int CurrentIndex = 0;
-    private string SmallGameIndex;
+    private string SmallGameScene;
 
     public GameObject NoEnergyPanel;
     public UILabel Content;
@@ -81,8 +81,7 @@ public class UIGames : MonoBehaviour
         // the full view.
         if (YearFirst == System.DateTime.Now.Year)
         {
-            int SetNowDay = System.DateTime.Now.DayOfYear - DayFirst;
-            if (SetNowDay <= 1)
+            if (System.DateTime.Now.DayOfYear - DayFirst <= 1)
             {
                 TopBanner.SetActive(false);
                 ScrowllView.SetActive(true);
@@ -148,20 +147,19 @@ public class UIGames : MonoBehaviour
         }
     }
 
-    public void SelectGames(string number)
+    public void SelectGames(string sceneName)
     {
         // Stored before the energy check, so WatchTv and BuyEnergy can retry the same game after
         // restoring sleep.
-        SmallGameIndex = number;
-        float _state = PlayerPrefsKey.GetStateSleepData();
+        SmallGameScene = sceneName;
         // A sleep value of 30 or less blocks the mini-game and opens the no-energy panel instead.
-        if (_state <= 30)
+        if (PlayerPrefsKey.GetStateSleepData() <= 30)
         {
             ShowNoEnergy();
             return;
         }
         LoadingPanel.SetActive(true);
-        SceneManager.LoadSceneAsync(number);
+        SceneManager.LoadSceneAsync(sceneName);
     }
 
     /// <summary>
@@ -266,7 +264,7 @@ public class UIGames : MonoBehaviour
                             _state = 100f;
                         }
                         PlayerPrefsKey.SetStateSleepData(_state);
-                        SelectGames(SmallGameIndex);
+                        SelectGames(SmallGameScene);
                     }
                 }
             };
@@ -289,7 +287,7 @@ public class UIGames : MonoBehaviour
             }
             PlayerPrefsKey.SetStateSleepData(_state);
 
-            SelectGames(SmallGameIndex);
+            SelectGames(SmallGameScene);
         }
     }
 

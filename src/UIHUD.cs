@@ -137,7 +137,7 @@ public class UIHUD : MonoBehaviour
     {
         if (current_level != null)
         {
-            current_level.text = string.Empty + playerstatemanager.CurrentLevel.ToString();
+            current_level.text = playerstatemanager.CurrentLevel.ToString();
         }
 
         if (pro_currentExp != null)
@@ -189,10 +189,10 @@ public class UIHUD : MonoBehaviour
     /// <summary>
     /// 设置底部属性栏背景
     /// </summary>
-    /// <param name="_obj"></param>
-    void ChangeButtonBgFront(Transform _obj)
+    /// <param name="_button"></param>
+    void ChangeButtonBgFront(Transform _button)
     {
-        _obj.FindChild("SpriteFront").GetComponent<UISprite>().spriteName = "DownBgFront" + PlayerPrefsKey.GetPlayerkeyWords(_playerani.CurrentPlayerType);
+        _button.FindChild("SpriteFront").GetComponent<UISprite>().spriteName = "DownBgFront" + PlayerPrefsKey.GetPlayerkeyWords(_playerani.CurrentPlayerType);
     }
 
     void ChangePlayerStateValue(Transform _button, float _value, bool _is_first = false)
@@ -220,9 +220,9 @@ public class UIHUD : MonoBehaviour
         }
     }
 
-    void ChangeValue(Transform _button, float _current_value, float _next_value,bool _is_level=false)
+    void ChangeValue(Transform _bar, float _current_value, float _next_value,bool _is_level=false)
     {
-        TweenFill _tween_fill = _button.GetComponent<TweenFill>();
+        TweenFill _tween_fill = _bar.GetComponent<TweenFill>();
         _tween_fill.enabled = true;
         _tween_fill.from = _current_value;
         _tween_fill.to = _next_value;
@@ -244,16 +244,16 @@ public class UIHUD : MonoBehaviour
         // starting a second coroutine on the same label.
         if (!_is_level)
         {
-            StartCoroutine(ChangeLabelValue(_button, _next_value));
+            StartCoroutine(ChangeLabelValue(_bar, _next_value));
         }
     }
 
-    IEnumerator ChangeLabelValue(Transform _button,float _next_value)
+    IEnumerator ChangeLabelValue(Transform _bar,float _next_value)
     {
-        UILabel _label = _button.parent.FindChild("CurrentValue").GetComponent<UILabel>();
+        UILabel _label = _bar.parent.FindChild("CurrentValue").GetComponent<UILabel>();
         _label.gameObject.SetActive(true);
         _label.alpha = 1f;
-        UISprite _sprite = _button.GetComponent<UISprite>();
+        UISprite _sprite = _bar.GetComponent<UISprite>();
         // Redraws the percentage every 0.2 seconds and stops only when the fill equals the target
         // exactly. It then waits 0.5 seconds before fading the label out. A later change of the same
         // bar retargets its tween and takes the label over, so this one ends.
@@ -264,7 +264,7 @@ public class UIHUD : MonoBehaviour
             {
                 break;
             }
-            if (_button.GetComponent<TweenFill>().to != _next_value)
+            if (_bar.GetComponent<TweenFill>().to != _next_value)
             {
                 yield break;
             }
@@ -473,12 +473,12 @@ public class UIHUD : MonoBehaviour
                     break;
             }
             _buttonsleep.SetActive(true);
-            int _num1 = PlayerPrefsKey.GetCurrentFoodNum("SyrupEnergy");
-            float _num2 = PlayerPrefsKey.GetStateSleepData();
+            int _syrup_num = PlayerPrefsKey.GetCurrentFoodNum("SyrupEnergy");
+            float _sleep_value = PlayerPrefsKey.GetStateSleepData();
             // The syrup button needs at least one SyrupEnergy and sleep of 60 or less. The ad
             // button is only a fallback when the syrup button is hidden, and it needs sleep of 30
             // or less plus a ready video.
-            if (_num1 >= 1 && _num2 <= 60)
+            if (_syrup_num >= 1 && _sleep_value <= 60)
             {
                 _buttonsnapsleepfood.SetActive(true);
                 _buttonsleepAds.SetActive(false);
@@ -486,7 +486,7 @@ public class UIHUD : MonoBehaviour
             else
             {
                 _buttonsnapsleepfood.SetActive(false);
-                if (Advertisement.IsReady("rewardedVideo") && _num2 <= 30f)
+                if (Advertisement.IsReady("rewardedVideo") && _sleep_value <= 30f)
                 {
                     _buttonsleepAds.SetActive(true);
                 }
@@ -661,11 +661,11 @@ public class UIHUD : MonoBehaviour
             MouseZoon.instance.Start();
         }
 
-        int _num1 = PlayerPrefsKey.GetCurrentFoodNum("SyrupEnergy");
-        float _num2 = PlayerPrefsKey.GetStateSleepData();
+        int _syrup_num = PlayerPrefsKey.GetCurrentFoodNum("SyrupEnergy");
+        float _sleep_value = PlayerPrefsKey.GetStateSleepData();
         // Uses the same visibility rule as the bedroom setup in ChangeRoom, applied again after
         // the syrup count and sleep value have changed.
-        if (_num1 >= 1 && _num2 <= 60)
+        if (_syrup_num >= 1 && _sleep_value <= 60)
         {
             _buttonsnapsleepfood.SetActive(true);
             _buttonsleepAds.SetActive(false);
@@ -705,8 +705,8 @@ public class UIHUD : MonoBehaviour
             {
                 MouseZoon.instance.Start();
             }
-            float _num = PlayerPrefsKey.GetStateSleepData();
-            if (_num <= 30f)
+            float _sleep_value = PlayerPrefsKey.GetStateSleepData();
+            if (_sleep_value <= 30f)
             {
                 _buttonsleepAds.SetActive(true);
             }

@@ -6,7 +6,7 @@ public class UIMoreGames : MonoBehaviour
     public GameObject ClickButton;
     public GameObject CloseButton;
     private int CurrentIndex;
-    private int CurrentIndex2;
+    private int ShownIndex;
     /// <summary>
     /// Each GameLink index pairs with the MorePanel entry at the same index.
     /// </summary>
@@ -15,7 +15,7 @@ public class UIMoreGames : MonoBehaviour
 
     public void ClickDownLoad()
     {
-        Application.OpenURL("market://details?id=" + this.GameLink[this.CurrentIndex2]);
+        Application.OpenURL("market://details?id=" + this.GameLink[this.ShownIndex]);
     }
 
     public void CloseMore()
@@ -63,7 +63,7 @@ public class UIMoreGames : MonoBehaviour
             this.MorePanel[this.CurrentIndex].SetActive(true);
             // CurrentIndex advances below, so this copy keeps the shown panel's index for
             // ClickDownLoad.
-            this.CurrentIndex2 = this.CurrentIndex;
+            this.ShownIndex = this.CurrentIndex;
             this.ClickButton.SetActive(true);
             this.CloseButton.SetActive(true);
             PlayerPrefsKey.IsShowNativeMore = true;

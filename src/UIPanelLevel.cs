@@ -107,21 +107,22 @@ public class UIPanelLevel : MonoBehaviour
 
     private void ButtonLevelVisible()
     {
-        // The stored level is 1-based and l is a 0-based button index, e.g. level 6 -> button 5.
-        // Centering starts at level 5, and buttonlevel needs more than l entries.
-        int l = PlayerPrefsKey.GetGameCurrentLevelData() - 1;
-        if (l >= 4)
+        // The stored level is 1-based and _current_index is a 0-based button index, e.g. level 6
+        // -> button 5. Centering starts at level 5, and buttonlevel needs more than
+        // _current_index entries.
+        int _current_index = PlayerPrefsKey.GetGameCurrentLevelData() - 1;
+        if (_current_index >= 4)
         {
-            scrollview.GetComponentInChildren<UICenterOnChild>().CenterOn(buttonlevel[l].transform);
+            scrollview.GetComponentInChildren<UICenterOnChild>().CenterOn(buttonlevel[_current_index].transform);
         }
         for (int i = 0; i < buttonlevel.Length; i++)
         {
             UIButton _button = buttonlevel[i].GetComponent<UIButton>();
-            if (i > l)
+            if (i > _current_index)
             {
                 _button.normalSprite = "LevelLock";
             }
-            else if (i == l)
+            else if (i == _current_index)
             {
                 // Reached levels hide their "Sprite" child; locked ones keep it.
                 buttonlevel[i].transform.FindChild("Sprite").gameObject.SetActive(false);

@@ -89,7 +89,7 @@ public class UIUpgrade : MonoBehaviour
 
     /// <summary>
     /// The lists are reused fields, so they are cleared first. Each room adds at most one entry, so
-    /// _num runs from 0 to 4.
+    /// _unlock_count runs from 0 to 4.
     /// </summary>
     void ShowPanelInfo(int _level, bool _is_add_coin)
     {
@@ -103,13 +103,13 @@ public class UIUpgrade : MonoBehaviour
         GetFurinTureList(_replaceFurniturereaction_kitchenroom, _level);
         GetFurinTureList(_replaceFurniturereaction_dressroom, _level);
 
-        int _num = furinturetypename.Count;
+        int _unlock_count = furinturetypename.Count;
 
-        // Only the first _num slots are filled, and the rest are hidden. Entries beyond
+        // Only the first _unlock_count slots are filled, and the rest are hidden. Entries beyond
         // unlocked.Length are not shown.
         for (int i = 0; i < unlocked.Length; i++)
         {
-            if (i < _num)
+            if (i < _unlock_count)
             {
                 unlocked[i].SetActive(true);
                 unlocked[i].transform.FindChild("SpriteIcon").GetComponent<UISprite>().spriteName = furinturetypename[i];
@@ -123,22 +123,22 @@ public class UIUpgrade : MonoBehaviour
             }
             // Background height follows the entry count: 1->300, 2->370, 3->465, 4->540. y is 87,
             // or 160 for four entries. With zero entries the background keeps its last size.
-            if (_num == 1)
+            if (_unlock_count == 1)
             {
                 _game_obj.transform.FindChild("BG").FindChild("BGDown").GetComponent<UI2DSprite>().height = 300;
                 _game_obj.transform.FindChild("BG").FindChild("BGDown").transform.localPosition = new Vector3(0, 87, 0);
             }
-            else if (_num == 2)
+            else if (_unlock_count == 2)
             {
                 _game_obj.transform.FindChild("BG").FindChild("BGDown").GetComponent<UI2DSprite>().height = 370;
                 _game_obj.transform.FindChild("BG").FindChild("BGDown").transform.localPosition = new Vector3(0, 87, 0);
             }
-            else if (_num == 3)
+            else if (_unlock_count == 3)
             {
                 _game_obj.transform.FindChild("BG").FindChild("BGDown").GetComponent<UI2DSprite>().height = 465;
                 _game_obj.transform.FindChild("BG").FindChild("BGDown").transform.localPosition = new Vector3(0, 87, 0);
             }
-            else if (_num == 4)
+            else if (_unlock_count == 4)
             {
                 _game_obj.transform.FindChild("BG").FindChild("BGDown").GetComponent<UI2DSprite>().height = 540;
                 _game_obj.transform.FindChild("BG").FindChild("BGDown").transform.localPosition = new Vector3(0, 160, 0);

@@ -12,10 +12,10 @@ public class guideAncion : MonoBehaviour {
 	public GameObject touch_obj;
 
 	public Camera NguiCamera;
-	private float dl;
+	private float elapsed;
 	private bool isSmall;
-	private Vector3 start1 = new Vector3(0.8f,0.8f,1);
-	private Vector3 end1 = new Vector3(1,1,1);
+	private Vector3 smallScale = new Vector3(0.8f,0.8f,1);
+	private Vector3 fullScale = new Vector3(1,1,1);
 	// Use this for initialization
 	void  Start () {
 		fingerTouch = gameObject.transform.Find("Sprite").gameObject;
@@ -37,21 +37,21 @@ public class guideAncion : MonoBehaviour {
 		}
 
 		// About every 0.3 s a 0.3 s tween toggles the scale between 0.8 and 1.
-		if(dl > 0.3f)
+		if(elapsed > 0.3f)
 		{
-			dl = 0;
+			elapsed = 0;
 			if(!isSmall)
 			{
-				fingerTouch.transform.DOScale(start1,0.3f).SetEase(Ease.InOutSine);
+				fingerTouch.transform.DOScale(smallScale,0.3f).SetEase(Ease.InOutSine);
 				isSmall = true;
 			}else
 			{
-				fingerTouch.transform.DOScale(end1,0.3f).SetEase(Ease.InOutSine);
+				fingerTouch.transform.DOScale(fullScale,0.3f).SetEase(Ease.InOutSine);
 				isSmall = false;
 			}
 		}else
 		{
-			dl = dl + Time.deltaTime;
+			elapsed = elapsed + Time.deltaTime;
 		}
 	}
 }

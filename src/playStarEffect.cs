@@ -121,11 +121,11 @@ public class playStarEffect : MonoBehaviour {
     /// Each star is null-checked here, but playEffect does not check, so any star it turns on must
     /// be assigned.
     /// </summary>
-    public void setVisbile(bool var) 
+    public void setVisbile(bool visible) 
     {
-        if (null != winStarLeft) { winStarLeft.SetActive(var); }
-        if (null != winStarMiddle) { winStarMiddle.SetActive(var); }
-        if (null != winStarRight) { winStarRight.SetActive(var); }
+        if (null != winStarLeft) { winStarLeft.SetActive(visible); }
+        if (null != winStarMiddle) { winStarMiddle.SetActive(visible); }
+        if (null != winStarRight) { winStarRight.SetActive(visible); }
     }
     void playEffect()
     {

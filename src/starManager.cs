@@ -5,18 +5,18 @@ using UnityEngine;
 /// max_Fraction.
 /// </summary>
 public class starManager : MonoBehaviour {
-    bool leftobj, middleobj, rightobj;
+    bool leftGiven, middleGiven, rightGiven;
     public GameObject starRightMove, starMiddleMove, starLeftMove;
 	// Use this for initialization
 	void Start () {
-       leftobj = false;
-       middleobj = false;
-       rightobj= false;
+       leftGiven = false;
+       middleGiven = false;
+       rightGiven= false;
 	}
     public void Reset() {
-        leftobj = false;
-        middleobj = false;
-        rightobj = false;
+        leftGiven = false;
+        middleGiven = false;
+        rightGiven = false;
     }
 
     /// <summary>
@@ -28,20 +28,20 @@ public class starManager : MonoBehaviour {
     {
         float current = CommonDataBubble.current_Fraction;
         float total = CommonDataBubble.max_Fraction;
-        if (!rightobj&&current >= total)
+        if (!rightGiven&&current >= total)
         {
-            rightobj = true;            
+            rightGiven = true;            
             Instantiate(starRightMove, Vector3.zero, Quaternion.identity);
         }
-        else if (!middleobj&&current >= total * 2 / 3)
+        else if (!middleGiven&&current >= total * 2 / 3)
         {
-            middleobj = true;       
+            middleGiven = true;       
             Instantiate(starMiddleMove, Vector3.zero, Quaternion.identity);
 
         }
-        else if (!leftobj&&current >= total / 3)
+        else if (!leftGiven&&current >= total / 3)
         {
-            leftobj = true;
+            leftGiven = true;
             Instantiate(starLeftMove, Vector3.zero, Quaternion.identity);
         }
     }
