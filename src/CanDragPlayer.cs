@@ -110,19 +110,19 @@ public class CanDragPlayer : MonoBehaviour
 
             // Projects the animal's world position to the screen, then into UI space. z is zeroed
             // so the UI camera maps the point at its own near depth.
-            Vector3 pos1 = Camera.main.WorldToScreenPoint(playerAni.transform.position);
-            pos1.z = 0f;
-            Vector3 Pos2 = UICamera.ScreenToWorldPoint(pos1);
+            Vector3 screenPos = Camera.main.WorldToScreenPoint(playerAni.transform.position);
+            screenPos.z = 0f;
+            Vector3 guidePos = UICamera.ScreenToWorldPoint(screenPos);
 
             // Loops forever; only the DOKill calls on release or on a hit stop it.
-            TouchGuide.transform.DOMove(Pos2, 1.5f).SetLoops(-1).SetAutoKill(true);
+            TouchGuide.transform.DOMove(guidePos, 1.5f).SetLoops(-1).SetAutoKill(true);
             TouchGuide.SetActive(true);
         }
         else
         {
             // Release always ends dragging, even if the raycast never hit the animal.
             DragPlayerSet.enabled = false;
-            if (TouchGuide.gameObject.activeSelf)
+            if (TouchGuide.activeSelf)
             {
                 TouchGuide.transform.DOKill();
                 // Puts the guide back at its rest spot so the next press tweens from the same

@@ -15,18 +15,18 @@ public class ClickTrigger:MonoBehaviour {
 
 	public void Start() {
 		//注册事件
-		EventTrigger.Entry entry = new EventTrigger.Entry();
-		entry.eventID = EventTriggerType.PointerClick;
-		entry.callback.AddListener(Click);
+		EventTrigger.Entry clickEntry = new EventTrigger.Entry();
+		clickEntry.eventID = EventTriggerType.PointerClick;
+		clickEntry.callback.AddListener(Click);
 
-		EventTrigger.Entry entry1 = new EventTrigger.Entry();
-		entry1.eventID = EventTriggerType.Drag;
-		entry1.callback.AddListener(TouchMove);
+		EventTrigger.Entry dragEntry = new EventTrigger.Entry();
+		dragEntry.eventID = EventTriggerType.Drag;
+		dragEntry.callback.AddListener(TouchMove);
 		// Adds a new EventTrigger on each Start, so the object needs a collider or graphic that
 		// receives pointer events.
 		EventTrigger detect = gameObject.AddComponent<EventTrigger>();
-		detect.triggers.Add(entry);
-		detect.triggers.Add(entry1);
+		detect.triggers.Add(clickEntry);
+		detect.triggers.Add(dragEntry);
 
 		// Taps are ignored until Delay_Time seconds have passed since Start.
 		Is_Start_AfterDelay = false;

@@ -14,22 +14,22 @@ public class TouchMoveTrigger:MonoBehaviour {
 		// Captured once in Start; moving the object later leaves every reset pointing back here.
 		startposition = transform.position;
 		//注册事件
-		EventTrigger.Entry entry1 = new EventTrigger.Entry();
-		entry1.eventID = EventTriggerType.Drag;
-		entry1.callback.AddListener(TouchMove);
+		EventTrigger.Entry dragEntry = new EventTrigger.Entry();
+		dragEntry.eventID = EventTriggerType.Drag;
+		dragEntry.callback.AddListener(TouchMove);
 
-		EventTrigger.Entry entry2 = new EventTrigger.Entry();
-		entry2.eventID = EventTriggerType.EndDrag;
-		entry2.callback.AddListener(TouchEnd);
+		EventTrigger.Entry endDragEntry = new EventTrigger.Entry();
+		endDragEntry.eventID = EventTriggerType.EndDrag;
+		endDragEntry.callback.AddListener(TouchEnd);
 
-		EventTrigger.Entry entry3 = new EventTrigger.Entry();
-		entry3.eventID = EventTriggerType.BeginDrag;
-		entry3.callback.AddListener(TouchBegin);
+		EventTrigger.Entry beginDragEntry = new EventTrigger.Entry();
+		beginDragEntry.eventID = EventTriggerType.BeginDrag;
+		beginDragEntry.callback.AddListener(TouchBegin);
 
 		EventTrigger detect = gameObject.AddComponent<EventTrigger>();
-		detect.triggers.Add(entry1);
-		detect.triggers.Add(entry2);
-		detect.triggers.Add(entry3);
+		detect.triggers.Add(dragEntry);
+		detect.triggers.Add(endDragEntry);
+		detect.triggers.Add(beginDragEntry);
 	}
 
 	private void TouchBegin(BaseEventData _data) {

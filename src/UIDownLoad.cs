@@ -37,22 +37,22 @@ public class UIDownLoad : MonoBehaviour {
         GameLink = link;
         DownLoadPanel.SetActive(true);
         // A link that is not in GamesList falls back to the first entry.
-        int count_index = 0;
+        int _index = 0;
         for (int i = 0; i < GamesList.Length; i++)
         {
             if(link == GamesList[i])
             {
-                count_index = i;
+                _index = i;
                 break;
             }
         }
-        GameName.text = GameNames[count_index];
-        GameDesLabel.text = GameDes[count_index];
-        GameIcon.spriteName = GameIconLink[count_index];
+        GameName.text = GameNames[_index];
+        GameDesLabel.text = GameDes[_index];
+        GameIcon.spriteName = GameIconLink[_index];
 
         // The poster is loaded by display name, so a texture named "DownLoad/Pet GO" must exist
         // under Resources. If none is found, the poster texture is null.
-        GamePoster.mainTexture = Resources.Load("DownLoad/" + GameNames[count_index], typeof(Texture)) as Texture;
+        GamePoster.mainTexture = Resources.Load("DownLoad/" + GameNames[_index], typeof(Texture)) as Texture;
 
     }
 

@@ -53,6 +53,6 @@ public class starmoveLeft : MonoBehaviour {
         BubleManager.setStarImage(1, true);
         Singleton<AudioManager>.Instance.PlaySound(BubleManager.moveToPoint);
         // Removes the whole spawned prefab rather than just this child.
-        Destroy(parent.gameObject);
+        Destroy(parent);
     }
 }

@@ -51,6 +51,6 @@ public class starmoveMiddle : MonoBehaviour {
 
         BubleManager.setStarImage(2, true);
         Singleton<AudioManager>.Instance.PlaySound(BubleManager.moveToPoint);
-        Destroy(parent.gameObject);
+        Destroy(parent);
     }
 }

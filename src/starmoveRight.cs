@@ -50,6 +50,6 @@ public class starmoveRight : MonoBehaviour {
 
         BubleManager.setStarImage(3, true);
         Singleton<AudioManager>.Instance.PlaySound(BubleManager.moveToPoint);
-        Destroy(parent.gameObject);
+        Destroy(parent);
     }
 }
